@@ -1038,6 +1038,10 @@ public class Gun : MonoBehaviour
    
     public void alarm_enemies()
     {
+        foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("enemy_soldier"))
+        {
+            enemy.SendMessage("alarmed_me", SendMessageOptions.DontRequireReceiver);
+        }
     }
 
     public void bullet_fired()

@@ -301,4 +301,13 @@ public class enemy_controller : MonoBehaviour {
 	{
 		my_pos_id = id;
 	}
+
+	/// <summary>
+	/// The slow-motion kill: the soldier opens fire on the player.
+	/// </summary>
+	public void start_killing_player()
+	{
+		is_running = false;
+		current_animation = animations[5];
+	}
 }

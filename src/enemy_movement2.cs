@@ -266,12 +266,19 @@ public class enemy_movement2 : MonoBehaviour {
 		golden_bullet_start = true;
 	}
 
+	/// <summary>
+	/// After the golden bullet a soldier that was walking walks on.
+	/// </summary>
 	public void start_movement ()
 	{
+		if (target_transform != null && !waiting_end_state) {
+			move_to_next_pos ();
+		}
 	}
 
 	public void release_position ()
 	{
+		normal_pos_distributor.release_wand_pos (mover_pos_number);
 	}
 
 	public void my_spawn_id (int id)

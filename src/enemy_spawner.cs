@@ -220,5 +220,15 @@ public class enemy_spawner : MonoBehaviour {
 		}
 	}
 
-	public void replace_enemies(){ }
+	/// <summary>
+	/// Tells each soldier of the wave just shown its route: the index of a route in dest_wand's
+	/// array_class_of_trans, taken in turn.
+	/// </summary>
+	public void replace_enemies(){
+		GameObject[] enemy_soldiers = GameObject.FindGameObjectsWithTag (enemy_tag);
+		int routes = GameObject.FindGameObjectWithTag ("dest_wand").GetComponent<array_class_of_trans> ().class_of_trans_array.Length;
+		for (int i = 0; i < enemy_soldiers.Length; i++) {
+			enemy_soldiers [i].SendMessage ("my_spawn_id", i % routes);
+		}
+	}
 }

@@ -40,6 +40,10 @@ public class guns : MonoBehaviour {
 
 	public void activate_lock_unlock()
 	{
+		// weapon_selection stores 1 under "weapons_unlocked_<n>" for each weapon it unlocks.
+		bool unlocked = PlayerPrefs.GetInt ("weapons_unlocked_" + weapon_string) == 1;
+		locked_obj.SetActive (!unlocked);
+		unlocked_obj.SetActive (unlocked);
 	}
 
 }

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// A menu counter: shows the stored value of key (coins, or an item count) on its Text.
+/// </summary>
+public class show_values : MonoBehaviour {
+
+	public string key = "total_coins";
+
+	public void show()
+	{
+		GetComponent<Text>().text = PlayerPrefs.GetInt(key).ToString();
+	}
+}

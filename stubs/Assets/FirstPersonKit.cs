@@ -1,0 +1,53 @@
+// Stand-in for the first-person shooter kit whose gun script is src/Gun.cs: its controller (gun view,
+// recoil and sensitivity), its hand-held gun holder and its Damage bullet.
+using UnityEngine;
+
+public class FPSController : MonoBehaviour
+{
+	public Camera gun_camera;
+	public float sensitivityXMult = 1f;
+	public float sensitivityYMult = 1f;
+	public bool Noise;
+	public float stun;
+
+	public void HideGun(bool visible)
+	{
+		if (gun_camera != null)
+			gun_camera.enabled = visible;
+	}
+
+	public void CameraForceRotation(Vector3 rotation)
+	{
+		transform.Rotate(rotation.x, rotation.y, rotation.z);
+	}
+
+	public void Stun(float amount)
+	{
+		stun += amount;
+	}
+
+	void Update()
+	{
+		stun = Mathf.MoveTowards(stun, 0f, Time.deltaTime * 10f);
+	}
+}
+
+public class GunHanddle : MonoBehaviour
+{
+}
+
+public class DamageBase : MonoBehaviour
+{
+	public int Damage = 10;
+}
+
+public class Damage : DamageBase
+{
+	public bool killed_target;
+
+	// Told by the soldier it killed.
+	public void Active()
+	{
+		killed_target = true;
+	}
+}
