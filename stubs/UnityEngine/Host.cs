@@ -97,7 +97,7 @@ namespace UnityEngine
 			foreach (var i in invokes.Where(i => i.due <= Time.now + Eps).OrderBy(i => i.due).ToList())
 			{
 				invokes.Remove(i);
-				if (i.mb && i.mb.go.activeInHierarchy && !Call(i.mb, i.name))
+				if (i.mb && i.mb.go.activeInHierarchy && !Call(i.mb, i.name, null, false))
 					Debug.LogError("Trying to Invoke method: " + i.mb.GetType().Name + "." + i.name + " couldn't be called.");
 			}
 			foreach (Coroutine c in coroutines.ToArray())
@@ -157,13 +157,14 @@ namespace UnityEngine
 		}
 
 		// Calls the method if the script has it; an exception is logged as Unity does. Returns whether it had it.
-		internal static bool Call(MonoBehaviour b, string name, object arg = null)
+		// Invoke only calls: an IEnumerator method it names does not run (coroutine = false).
+		internal static bool Call(MonoBehaviour b, string name, object arg = null, bool coroutine = true)
 		{
 			MethodInfo m = Method(b.GetType(), name);
 			if (m == null) return false;
 			try
 			{
-				if (m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg }) is IEnumerator e) b.StartCoroutine(e);
+				if (m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg }) is IEnumerator e && coroutine) b.StartCoroutine(e);
 			}
 			catch (Exception ex)
 			{
