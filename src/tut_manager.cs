@@ -39,7 +39,9 @@ public class tut_manager : MonoBehaviour {
 		GameObject[] all_enemies = GameObject.FindGameObjectsWithTag ("enemy_soldier");
 		foreach (GameObject _enemy in all_enemies) {
 			if (_enemy != null) {
-
+				// Each soldier is shown by a hint that flies to it from the camera.
+				GameObject hint = (GameObject)Instantiate (enemy_hint_obj, main_camera_obj.transform.position, Quaternion.identity);
+				hint.SendMessage ("get_enemy_obj", _enemy);
 			}
 		}
 	}
