@@ -33,7 +33,7 @@ public class level_selection_locking : MonoBehaviour {
 			if(i<=value)
 			{
 			unlocked_levels[i].SetActive(true);
-				unlocked_levels[levels_unlocked].GetComponent<Animator>().SetBool("unlocked",true);
+				unlocked_levels[i].GetComponent<Animator>().SetBool("unlocked",true);
 			}
 			else
 				unlocked_levels[i].SetActive(false);
