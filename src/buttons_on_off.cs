@@ -22,11 +22,6 @@ public class buttons_on_off : MonoBehaviour {
 	public void active_on(int num)
 	{
 		
-		// Numbers 1 to 3 move the camera to that upgrade; anything else returns it to the
-		// overview.
-		GameObject.Find("UI_Camera").GetComponent<moveCamera> ().new_target_is (num);
-
-
 		for (int i = 1; i<4; i++)
 		{
 			// Only the chosen slot stays visible; the others are hidden and their parent Button
@@ -50,6 +45,9 @@ public class buttons_on_off : MonoBehaviour {
 			}
 		}
 
+		// Numbers 1 to 3 move the camera to that upgrade; anything else returns it to the
+		// overview, where all_active_btns shows every button again.
+		GameObject.Find("UI_Camera").GetComponent<moveCamera> ().new_target_is (num);
 	}
 
 	public void all_active_btns()
