@@ -21,6 +21,12 @@ public class FPSController : MonoBehaviour
 		transform.Rotate(rotation.x, rotation.y, rotation.z);
 	}
 
+	// The zoom control was let go: the kit's gun below toggles its zoom.
+	public void zoom_pressed()
+	{
+		BroadcastMessage("Zoom");
+	}
+
 	public void Stun(float amount)
 	{
 		stun += amount;
