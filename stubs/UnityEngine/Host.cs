@@ -21,11 +21,12 @@ namespace UnityEngine
 			return go;
 		}
 		public static void RunFrames(int n, float dt = 1f / 30f) { for (int i = 0; i < n; i++) Engine.Frame(dt); }
-		public static void SetTouches(params Touch[] touches) => Input.next = touches;
+		// A finger stays down (Stationary) in the frames after its touch until a touch Ends or Cancels it.
+		public static void SetTouches(params Touch[] touches) => Input.next = touches.Concat(Input.next.Where(h => !touches.Any(t => t.fingerId == h.fingerId))).ToArray();
 		public static void SetKey(KeyCode key, bool down) { if (down) Input.keys.Add(key); else Input.keys.Remove(key); }
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 		public static void ClickGui(string label) => GUI.clicks.Add(label);
-		public static GameObject Find(string name) => Engine.objects.Find(g => g.name == name);
+		public static GameObject Find(string name) => Engine.objects.Find(g => g.name == name && g.activeInHierarchy) ?? Engine.objects.Find(g => g.name == name);
 		public static List<GameObject> Objects => new List<GameObject>(Engine.objects);
 		public static List<string> Log { get; } = new List<string>();
 		public static List<Rect> GuiDrawn { get; } = new List<Rect>();
@@ -83,7 +84,8 @@ namespace UnityEngine
 			Time.deltaTime = dt * Time.timeScale;
 			Time.now += Time.deltaTime;
 			Input.current = Input.next;
-			Input.next = new Touch[0];
+			Input.next = Input.current.Where(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
+				.Select(t => new Touch { fingerId = t.fingerId, phase = TouchPhase.Stationary, position = t.position }).ToArray();
 
 			foreach (MonoBehaviour m in Scripts())
 				if (m.live && !m.started)
