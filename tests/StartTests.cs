@@ -1,0 +1,27 @@
+// The start: the first launch of the main menu, as the example loads it.
+using UnityEngine;
+using Xunit;
+
+public class StartTests
+{
+	[Fact]
+	public void first_launch_writes_the_defaults_and_plays_the_intro_after_the_splash()
+	{
+		Play.Launch();
+		Play.Do("frames 1");
+		Assert.Equal(10, PlayerPrefs.GetInt("total_coins"));
+		Assert.Equal(0.5f, PlayerPrefs.GetFloat("music_value"));
+		Assert.Equal(0.5f, PlayerPrefs.GetFloat("sound_value"));
+		Assert.Equal(1, PlayerPrefs.GetInt("air_strike_count"));
+		Assert.Equal(1, PlayerPrefs.GetInt("medic_pack_count"));
+		Assert.Equal(1, PlayerPrefs.GetInt("levels_unlocked"));
+		Assert.False(Play.Active("close_btn_vid"));
+
+		Play.Do("frames 44");
+		Assert.True(Play.Active("splash_image"));
+		Assert.False(Play.Active("Video_game_object"));
+		Play.Do("frames 1");
+		Assert.False(Play.Active("splash_image"));
+		Assert.True(Play.Active("Video_game_object"));
+	}
+}
