@@ -1,6 +1,8 @@
 // Launches the example as a player would, each test on a fresh install: game statics back to their
-// initial values (Unity starts each run with them), PlayerPrefs in a file of the test's own.
+// initial values (Unity starts each run with them), PlayerPrefs in a file of the test run's own.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -11,26 +13,31 @@ using Xunit;
 
 static class Play
 {
-	static readonly string prefs = Path.Combine(Path.GetTempPath(), "sniper_test_prefs.txt");
+	static readonly string prefs = Path.Combine(Path.GetTempPath(), "sniper_prefs_" + Environment.ProcessId + ".txt");
+	static Dictionary<FieldInfo, object> initial;
 
 	// A fresh install, or (fresh = false) a second launch that keeps the PlayerPrefs file.
 	public static void Launch(bool fresh = true)
 	{
-		foreach (Assembly a in new[] { typeof(main_menu_1).Assembly, typeof(FPSController).Assembly })
-			foreach (Type t in a.GetTypes().Where(t => !t.ContainsGenericParameters))
-			{
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-					if (!f.IsLiteral && !f.IsInitOnly)
-						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-				if (t.TypeInitializer != null)
-					t.TypeInitializer.Invoke(null, null);
-			}
+		if (initial == null)
+			initial = Statics().ToDictionary(f => f, f => f.GetValue(null));
+		foreach (KeyValuePair<FieldInfo, object> s in initial)
+			s.Key.SetValue(null, s.Value is IList && !(s.Value is Array) ? Activator.CreateInstance(s.Value.GetType()) : s.Value);
 		if (fresh)
 			File.Delete(prefs);
 		else
 			PlayerPrefs.Save();
 		Host.PrefsPath = prefs;
 		Game.Boot();
+	}
+
+	// The statics of the game and of the stand-ins, read before any game code runs: their initial values.
+	static IEnumerable<FieldInfo> Statics()
+	{
+		return new[] { typeof(main_menu_1).Assembly, typeof(FPSController).Assembly }
+			.SelectMany(a => a.GetTypes()).Where(t => !t.ContainsGenericParameters)
+			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			.Where(f => !f.IsLiteral && !f.IsInitOnly);
 	}
 
 	// Loads level "level" straight from the menu, as level_btn_pressed does.
