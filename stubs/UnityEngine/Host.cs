@@ -58,6 +58,7 @@ namespace UnityEngine
 			Log.Clear();
 			GuiDrawn.Clear();
 			QuitRequested = false;
+			PlayerPrefs.data = null; // a new run reads the stored prefs again
 			SetScreen(1280, 720);
 		}
 	}

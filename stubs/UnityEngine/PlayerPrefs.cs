@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, object> data;
+		internal static Dictionary<string, object> data;
 		static string path;
 		static bool hooked;
 
