@@ -1,7 +1,6 @@
 // Main menu jobs (issue 4), driven in the example's "main_menu" scene as a player would.
 using System;
 using System.Linq;
-using System.Reflection.Emit;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -9,29 +8,13 @@ using Xunit;
 
 public class MenuTests
 {
-	// Play.Launch zeroes the statics, but on .NET TypeInitializer.Invoke doesn't rerun an initializer
-	// (levels_in_mission stayed 0, links null): rerun each.
-	static void Launch(bool fresh = true)
-	{
-		Play.Launch(fresh);
-		foreach (Type t in typeof(main_menu_1).Assembly.GetTypes().Concat(typeof(Billing).Assembly.GetTypes()))
-			if (t.TypeInitializer != null && !t.ContainsGenericParameters)
-			{
-				DynamicMethod d = new DynamicMethod("", null, null, typeof(MenuTests).Module, true);
-				ILGenerator il = d.GetILGenerator();
-				il.Emit(OpCodes.Call, t.TypeInitializer);
-				il.Emit(OpCodes.Ret);
-				d.Invoke(null, null);
-			}
-	}
-
 	static bool Clean() => !Play.Logged("Exception") && !Play.Logged("has no receiver");
 	static string Text(string name) => Play.Get<Text>(name).text;
 
 	[Fact]
 	public void intro_fades_into_the_video_that_closes_to_the_menu()
 	{
-		Launch();
+		Play.Launch();
 		Play.Do("frames 46");
 		Assert.True(Play.Active("Video_game_object"));
 		Assert.False(Play.Active("close_btn_vid") || Play.Active("main_menu_panel"));
@@ -45,7 +28,7 @@ public class MenuTests
 		Assert.False(Play.Active("Video_game_object"));
 		Assert.True(Clean());
 
-		Launch(false);
+		Play.Launch(false);
 		Play.Do("frames 46");
 		Assert.True(Play.Active("close_btn_vid"));
 		Play.Do("press menu video_close_btn");
@@ -55,7 +38,7 @@ public class MenuTests
 	[Fact]
 	public void settings_step_the_volumes_by_a_tenth_until_the_limit()
 	{
-		Launch();
+		Play.Launch();
 		Play.Do("frames 1", "press menu setting_btn_pressed", "press menu music_clicked_plus @music_image");
 		Assert.False(Play.Active("main_menu_panel"));
 		Assert.Equal(0.6f, PlayerPrefs.GetFloat("music_value"), 4);
@@ -76,7 +59,7 @@ public class MenuTests
 	[Fact]
 	public void a_mission_lists_its_levels_and_a_level_loads_through_the_loading_panel()
 	{
-		Launch();
+		Play.Launch();
 		Play.Do("frames 1");
 		Assert.True(Play.Active("mission_0") && Play.Active("mission_1_locked"));
 		Play.Do("press menu mission_btn_pressed 0");
@@ -101,7 +84,7 @@ public class MenuTests
 	[Fact]
 	public void levels_and_missions_open_by_levels_unlocked()
 	{
-		Launch();
+		Play.Launch();
 		PlayerPrefs.SetInt("levels_unlocked", 25);
 		Play.Do("frames 1");
 		Assert.True(Play.Active("mission_1"));
@@ -117,7 +100,7 @@ public class MenuTests
 	[Fact]
 	public void counters_show_the_stored_values_and_refresh_when_called()
 	{
-		Launch();
+		Play.Launch();
 		Play.Do("frames 1", "press menu open_store_panel");
 		Assert.Equal("10", Text("store_coins"));
 		PlayerPrefs.SetInt("shield_count", 3);
@@ -130,7 +113,7 @@ public class MenuTests
 	[Fact]
 	public void store_and_rewards_follow_what_the_ad_and_billing_answer()
 	{
-		Launch();
+		Play.Launch();
 		Play.Do("frames 1", "press menu open_weapon_selection", "press menu open_store_panel");
 		Assert.True(Play.Active("store_penel") && !Play.Active("gun_1"));
 		Play.Do("press menu back_of_store_panel");
@@ -155,7 +138,7 @@ public class MenuTests
 	[Fact]
 	public void interstitials_show_only_when_ready_and_not_bought_off()
 	{
-		Launch();
+		Play.Launch();
 		Play.Do("frames 1", "press menu exit");
 		Assert.False(Play.Logged("Advertisement.Show"));
 		Advertisement.ready = true;
@@ -172,7 +155,7 @@ public class MenuTests
 	[Fact]
 	public void leaving_asks_for_a_rating_until_rated_then_quits()
 	{
-		Launch();
+		Play.Launch();
 		Play.Do("frames 1", "press menu exit_rate");
 		Assert.True(Play.Active("rate_us_panel"));
 		Assert.False(Host.QuitRequested);
@@ -192,7 +175,7 @@ public class MenuTests
 	[Fact]
 	public void the_menu_tutorial_shows_each_next_hint_and_records_levels_one_and_two()
 	{
-		Launch();
+		Play.Launch();
 		Play.Do("frames 46");
 		Assert.Equal(1, PlayerPrefs.GetInt("tut_main_menu"));
 		string[] steps = { "menu stop_video", "menu setting_btn_pressed", "menu back_of_setting_pressed", "menu open_store_panel",
@@ -213,7 +196,7 @@ public class MenuTests
 		Assert.True(Clean());
 
 		// Back from a game (nothing in src/ sets this flag yet) level selection opens with level two's hint.
-		Launch(false);
+		Play.Launch(false);
 		GameManager1.make_weapon_selection = true;
 		Play.Do("frames 1");
 		Assert.Equal(3, PlayerPrefs.GetInt("tut_main_menu"));
@@ -221,7 +204,7 @@ public class MenuTests
 		Play.Do("press menu level_btn_pressed 2");
 		Assert.Equal(4, PlayerPrefs.GetInt("tut_main_menu"));
 		Assert.False(Play.Active("tut_obj"));
-		Launch(false);
+		Play.Launch(false);
 		Play.Do("frames 1");
 		Assert.False(Play.Active("tut_obj"));
 	}
@@ -229,7 +212,7 @@ public class MenuTests
 	[Fact]
 	public void popups_scale_in_then_show_their_buttons_and_lists_cycle_and_snap()
 	{
-		Launch();
+		Play.Launch();
 		Play.Do("frames 1", "press menu nec_open", "press menu show_vid_ad", "frames 1");
 		Transform pop = Host.Find("nec_panel").transform;
 		Assert.False(Play.Active("nec_back") || Play.Active("ad_not_avail_ok"));

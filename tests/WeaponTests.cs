@@ -1,29 +1,12 @@
 // Weapon selection and upgrade jobs (issue 5), driven in the example's "main_menu" scene as a player would.
 using System;
 using System.Linq;
-using System.Reflection.Emit;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class WeaponTests
 {
-	// Play.Launch zeroes the statics, but on .NET TypeInitializer.Invoke doesn't run an initializer
-	// again (levels_in_mission stayed 0): run each once more, as a new Unity run would.
-	static void Launch()
-	{
-		Play.Launch();
-		foreach (Type t in typeof(main_menu_1).Assembly.GetTypes().Concat(typeof(Billing).Assembly.GetTypes()))
-			if (t.TypeInitializer != null && !t.ContainsGenericParameters)
-			{
-				DynamicMethod d = new DynamicMethod("", null, null, typeof(WeaponTests).Module, true);
-				ILGenerator il = d.GetILGenerator();
-				il.Emit(OpCodes.Call, t.TypeInitializer);
-				il.Emit(OpCodes.Ret);
-				d.Invoke(null, null);
-			}
-	}
-
 	static bool Clean() => !Play.Logged("Exception") && !Play.Logged("has no receiver");
 	static string Text(string name) => Play.Get<Text>(name).text;
 	static float Fill(string name) => Play.Get<Image>(name).fillAmount;
@@ -43,7 +26,7 @@ public class WeaponTests
 	[Fact]
 	public void weapon_selection_shows_the_coins_unlocks_every_weapon_and_hands_its_levels_to_game_data()
 	{
-		Launch();
+		Play.Launch();
 		PlayerPrefs.SetInt("weapon_1_clipsize", 3);
 		PlayerPrefs.SetInt("weapon_1_damage", 2);
 		PlayerPrefs.SetInt("weapon_1_zoom", 1);
@@ -60,7 +43,7 @@ public class WeaponTests
 	[Fact]
 	public void a_weapon_shows_locked_until_unlocked_and_a_new_install_hands_level_0_on_the_first_opening()
 	{
-		Launch();
+		Play.Launch();
 		Play.Do("frames 1", "press menu open_weapon_selection");
 		// The panel reads the levels before its bars seed them to 1 (children wake after its OnEnable).
 		Assert.Equal(0, game_data.Instance.ist_clip_size);
@@ -76,7 +59,7 @@ public class WeaponTests
 	[Fact]
 	public void next_and_prev_cycle_the_weapons_and_wrap()
 	{
-		Launch();
+		Play.Launch();
 		Play.Do("frames 1", "press menu open_weapon_selection", "press Weapon_Selection prev_weapon_btn_click");
 		Assert.Equal("3", Shown("gun_"));
 		Play.Do("press Weapon_Selection next_weapon_btn_click");
@@ -89,7 +72,7 @@ public class WeaponTests
 	[Fact]
 	public void buying_spends_the_price_and_equips_the_weapon_shown()
 	{
-		Launch();
+		Play.Launch();
 		Play.Do("frames 1", "press menu open_weapon_selection", "press Weapon_Selection next_weapon_btn_click",
 			"press Weapon_Selection buy_weapon @price_2");
 		Assert.True(Play.Active("not_enough_coins"));
@@ -117,7 +100,7 @@ public class WeaponTests
 	[Fact]
 	public void the_upgrade_panel_previews_buys_refuses_and_goes_back()
 	{
-		Launch();
+		Play.Launch();
 		Open(1);
 		Camera cam = Play.Get<Camera>("UI_Camera");
 		Assert.Equal("1", Shown("upgrade_"));
@@ -155,7 +138,7 @@ public class WeaponTests
 	[Fact]
 	public void a_preview_left_without_buying_is_undone()
 	{
-		Launch();
+		Play.Launch();
 		Open(2);
 		Play.Do("press buttons_2 active_on 2");
 		Assert.True(Bool("stabilizer_2_1", "silencer_forward") && Bool("stabilizer_2_2", "silencer_backward"));
@@ -173,7 +156,7 @@ public class WeaponTests
 	[Fact]
 	public void bars_and_blips_show_the_stored_levels_and_the_model_turns_by_touch()
 	{
-		Launch();
+		Play.Launch();
 		PlayerPrefs.SetInt("weapon_1_clipsize", 2);
 		PlayerPrefs.SetInt("weapon_1_damage", 3);
 		Play.Do("frames 1", "press menu open_weapon_selection");
@@ -199,7 +182,7 @@ public class WeaponTests
 	[Fact]
 	public void an_upgraded_clip_reaches_the_gun_in_the_level()
 	{
-		Launch();
+		Play.Launch();
 		Open(1);
 		Play.Do("press buttons_1 active_on 3", "press Clip_size upgrade_pressed", "press buttons_1 active_on 0",
 			"press Weapon_Upgrade_panel back_pressed", "press Weapon_Selection back_pressed", "press menu play_btn_presssed",
