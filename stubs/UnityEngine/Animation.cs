@@ -55,20 +55,22 @@ namespace UnityEngine
 			return Run(states.Find(s => s.clip == clip));
 		}
 		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer) => Run(this[animation]);
-		// No blending: the state becomes the playing one (from 0 unless it is playing already).
+		// No blending: the state becomes the playing one (from 0 unless it is playing already); the others stop.
 		public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer) { Run(this[animation]); }
 
 		bool Run(AnimationState state)
 		{
 			if (state == null) return false;
-			foreach (AnimationState s in states) if (s != state) s.enabled = false;
+			foreach (AnimationState s in states) if (s != state) Rewind(s);
 			if (!state.enabled) state.time = 0;
 			state.enabled = true;
 			return true;
 		}
 
-		public void Stop() { foreach (AnimationState s in states) s.enabled = false; }
-		public void Stop(string name) { if (this[name] != null) this[name].enabled = false; }
+		// Stopping rewinds a state to its start, as in Unity.
+		public void Stop() { foreach (AnimationState s in states) Rewind(s); }
+		public void Stop(string name) { if (this[name] != null) Rewind(this[name]); }
+		static void Rewind(AnimationState s) { s.enabled = false; s.time = 0; }
 
 		internal override void OnLive() { if (playAutomatically) Play(); }
 
@@ -78,12 +80,9 @@ namespace UnityEngine
 			{
 				s.time += Time.deltaTime * s.speed;
 				if (s.time < s.length) continue;
+				// A clip that plays once stops at its end and its time goes back to the start.
 				if (s.clip.wrapMode == WrapMode.Loop) s.time %= s.length;
-				else
-				{
-					s.time = s.length;
-					s.enabled = false;
-				}
+				else Rewind(s);
 			}
 		}
 	}
