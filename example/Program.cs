@@ -60,6 +60,9 @@ public static class Game
 					return "nothing to aim with at " + w[1];
 				player.transform.LookAt(Host.Find(w[1]).transform.position);
 				return "";
+			case "key":
+				Host.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), w[2] == "down");
+				return "";
 			case "gui":
 				Host.ClickGui(line.Trim().Substring(4));
 				return "";
