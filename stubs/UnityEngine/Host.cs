@@ -54,7 +54,6 @@ namespace UnityEngine
 			Time.timeScale = 1;
 			Input.current = Input.next = new Touch[0];
 			Input.keys.Clear();
-			PlayerPrefs.Forget();
 			GUI.clicks.Clear();
 			Log.Clear();
 			GuiDrawn.Clear();

@@ -48,9 +48,6 @@ namespace UnityEngine
 			return b.ToString();
 		}
 
-		// A new launch reads the file again.
-		internal static void Forget() => data = null;
-
 		public static void Save()
 		{
 			if (data == null) return;
