@@ -35,6 +35,9 @@ namespace UnityEngine
 			}
 		}
 
+		// A new run of the player reads the file again.
+		internal static void Forget() => data = null;
+
 		static string Esc(string s) => s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
 		static string Un(string s)
 		{
