@@ -1,0 +1,233 @@
+// Vehicles, vehicle weapons, store items, the air strike and explosions, played in scene "1".
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.AI;
+using Xunit;
+
+public class VehicleTests
+{
+	int log0;
+
+	// Level n from the menu, then frames until the first person stands at spot_1 with the gun started.
+	void Spot1(int level)
+	{
+		Play.Level(level);
+		log0 = Host.Log.Count;
+		Until(() => Play.Active("first_person"));
+		Play.Do("frames 1");
+	}
+
+	// Level 4: its free air strike at spot_1 brings wave 1, a humvee and a helicopter; then the stab, and on
+	// to spot_2.
+	void Spot2()
+	{
+		Spot1(4);
+		Until(() => Play.Get<Animator>("Player").GetBool("hostage"));
+		Play.Do("press breath testing");
+		Until(() => Play.Active("first_person"));
+	}
+
+	static void Until(Func<bool> done, int max = 400)
+	{
+		for (int i = 0; !done(); i++)
+		{
+			Assert.True(i < max);
+			Play.Do("frames 1");
+		}
+	}
+
+	static GameObject F(string name) => Host.Find(name);
+	static int N(string name) => Host.Objects.Count(g => g.name == name);
+	static Vector3 At(string name) => F(name).transform.position;
+	static string[] Played(string name) => F(name).GetComponent<AudioSource>().played.Select(c => c.name).ToArray();
+	void Clean() => Assert.DoesNotContain(Host.Log.Skip(log0), l => l.Contains("Exception") || l.Contains("has no receiver"));
+
+	[Fact]
+	public void humvee_drives_to_the_end_point_of_its_spawn_point_stops_short_and_explodes_once()
+	{
+		Spot1(3);
+		Play.Do("press store_item_controller bombard_enemies");
+		Until(() => F("humvee(Clone)"));
+		int id = At("humvee(Clone)") == At("humvee_spawn_pos_0") ? 0 : 1;
+		Assert.Equal(At("humvee_spawn_pos_" + id), At("humvee(Clone)"));
+		NavMeshAgent agent = Play.Get<NavMeshAgent>("humvee(Clone)");
+		Play.Do("frames 1");
+		Assert.Equal(At("humvee_end_pos_" + id), agent.destination);
+		Assert.InRange(agent.speed, 7, 9);
+		Until(() => agent.isStopped, 300);
+		Assert.InRange(Vector3.Distance(agent.transform.position, agent.destination), 3, 14);
+
+		Play.Do("press humvee(Clone) explode", "press humvee(Clone) explode", "press humvee(Clone) damage 500", "frames 1");
+		Assert.Null(F("humvee(Clone)"));
+		Assert.Equal(1, GameManager.humvee_destroyed);
+		Assert.Equal(1, N("humvee_wreck(Clone)"));
+		Clean();
+	}
+
+	[Fact]
+	public void vehicles_turn_to_the_player_and_fire_and_a_humvee_falls_to_the_second_sniper_shot()
+	{
+		Spot2();
+		Vector3 me = At("first_person");
+		int shots = 0;
+		bool humvee = false;
+		for (int i = 0; i < 90; i++)
+		{
+			Play.Do("frames 1");
+			humvee |= Played("humvee_gun").Length > 0 || N("enemy_rocket(Clone)") > 0;
+			foreach (GameObject b in Host.Objects.Where(g => g.name == "enemy_bullet(Clone)" && g.transform.position == At("heli_gun_tip")))
+			{
+				shots++;
+				Vector3 d = b.GetComponent<enemy_bullet_mover>().target - me;
+				Assert.True(d.z == 0 && new[] { d.x, d.y }.All(v => v == (int)v && v >= 0 && v <= 3), d.ToString());
+			}
+		}
+		Assert.InRange(shots, 9, 10);
+		Assert.True(Vector3.Angle(F("heli_gun").transform.forward, me - At("heli_gun")) < 1);
+		Assert.True(humvee);
+
+		Play.Do("frames 20", "aim humvee_gun", "press gun_1 Shoot", "frames 10");
+		Assert.True(F("humvee(Clone)"));
+		Play.Do("frames 100", "aim humvee_gun", "press gun_1 Shoot", "frames 10");
+		Assert.Null(F("humvee(Clone)"));
+		Assert.Equal(1, GameManager.humvee_destroyed);
+		Assert.Equal(1, N("humvee_wreck(Clone)"));
+		Assert.True(N("explosion(Clone)") > 0);
+		Clean();
+	}
+
+	[Fact]
+	public void helicopter_dies_once_below_zero_health_with_its_crew_and_the_blast()
+	{
+		Spot1(3);
+		Play.Do("press store_item_controller bombard_enemies");
+		Until(() => F("heli_body"));
+		Play.Do("frames 1", "press heli_body damage_is 999");
+		Assert.Equal("Enemy", F("heli_body").tag);
+		Assert.Equal(0, GameManager.heli_destroyed);
+
+		Play.Do("press heli_body damage_is 200", "press heli_body damage_is 200");
+		Assert.Equal(1, GameManager.heli_destroyed);
+		Assert.Equal("Untagged", F("heli_body").tag);
+		Assert.Equal("dead_soldier", F("heli_crew").tag);
+		Assert.Contains("building_blast", Played("interactive_sound"));
+		Play.Do("frames 1");
+		Assert.Null(F("helicopter(Clone)"));
+		Assert.Null(F("heli_wander"));
+		Clean();
+	}
+
+	[Fact]
+	public void store_items_come_from_prefs_show_on_the_hud_and_are_spent_once()
+	{
+		Spot1(1);
+		Assert.Equal(new[] { "1", "1", "0", "1" }, new[] { "air_strike", "medic", "shield", "rocket" }.Select(n => Play.Get<UnityEngine.UI.Text>(n + "_text").text));
+
+		Play.Do("press store_item_controller bombard_enemies", "press store_item_controller bombard_enemies", "frames 1");
+		Assert.Equal(1, N("jet(Clone)"));
+		Assert.Equal(0, PlayerPrefs.GetInt("air_strike_count"));
+
+		player_health health = Play.Get<player_health>("first_person");
+		Play.Do("press first_person make_damage 30", "press store_item_controller use_medic_kit");
+		Assert.Equal(100, health.health);
+		Play.Do("press first_person make_damage 30", "press store_item_controller use_medic_kit");
+		Assert.Equal(70, health.health);
+		Assert.Equal(0, PlayerPrefs.GetInt("medic_pack_count"));
+
+		Play.Do("press store_item_controller consume_rocket", "press store_item_controller consume_rocket");
+		Assert.Equal(0, PlayerPrefs.GetInt("rocket_count"));
+		Assert.Equal(new[] { "0", "0", "0" }, new[] { "air_strike", "medic", "rocket" }.Select(n => Play.Get<UnityEngine.UI.Text>(n + "_text").text));
+		Clean();
+	}
+
+	[Fact]
+	public void air_strike_flies_past_the_player_kills_vehicles_then_soldiers_and_silences_their_guns()
+	{
+		Spot2();
+		Play.Do("press store_item_controller bombard_enemies", "frames 1");
+		Vector3 me = At("first_person"), start = At("jet(Clone)");
+		Assert.Equal(50, Vector3.Distance(start, me), 3);
+		Assert.Contains("request_air_support", Played("interactive_sound"));
+		int fired = Played("heli_gun").Length;
+
+		Play.Do("frames 45");
+		Assert.Equal(start, At("jet(Clone)"));
+		Assert.True(F("humvee(Clone)") && F("helicopter(Clone)"));
+		Assert.Equal(fired, Played("heli_gun").Length);
+
+		Play.Do("frames 1");
+		Assert.Null(F("humvee(Clone)"));
+		Assert.Null(F("helicopter(Clone)"));
+		Assert.Equal(new[] { 1, 1 }, new[] { GameManager.humvee_destroyed, GameManager.heli_destroyed });
+		string[] wave = { "w1_s1", "w1_s2", "w1_s3" };
+		Play.Do("frames 2");
+		Assert.Single(wave, s => F(s).tag == "dead_soldier");
+		Play.Do("frames 4");
+		Assert.All(wave, s => Assert.Equal("dead_soldier", F(s).tag));
+
+		Play.Do("frames 50");
+		Assert.Equal(150, Vector3.Distance(At("jet(Clone)"), me), 3);
+		Play.Do("frames 137");
+		Assert.True(F("jet(Clone)"));
+		Play.Do("frames 1");
+		Assert.Null(F("jet(Clone)"));
+		Clean();
+	}
+
+	[Fact]
+	public void an_air_strike_called_in_third_person_is_spent_but_kills_nobody()
+	{
+		Play.Level(1);
+		log0 = Host.Log.Count;
+		Play.Do("frames 10", "press store_item_controller bombard_enemies", "frames 60");
+		Assert.Equal(0, PlayerPrefs.GetInt("air_strike_count"));
+		Assert.Equal(new Vector3(-10, -2, 0), At("jet(Clone)"));
+		Assert.True(Play.Logged("Player not found"));
+		Assert.Equal("enemy_soldier", F("tower_soldier_1(Clone)").tag);
+		Play.Do("frames 180");
+		Assert.True(F("jet(Clone)"));
+		Play.Do("frames 1");
+		Assert.Null(F("jet(Clone)"));
+		Clean();
+	}
+
+	[Fact]
+	public void a_shot_barrel_kills_the_soldiers_within_6_alarms_and_is_gone()
+	{
+		Spot1(3);
+		Play.Do("press store_item_controller bombard_enemies");
+		Until(() => F("w1_s1") && Vector3.Distance(At("w1_s1"), At("barrel_1")) < 5.5f, 100);
+		Play.Do("aim barrel_1", "press gun_1 Shoot", "frames 10");
+		Assert.Null(F("barrel_1"));
+		Assert.Equal(1, N("barrel_explosion(Clone)"));
+		Assert.Equal(1, N("smoke(Clone)"));
+		Assert.Equal("dead_soldier", F("w1_s1").tag);
+		Assert.Equal("enemy_soldier", F("w1_s2").tag);
+		Assert.Contains("barrel_shot", Played("interactive_sound"));
+		Assert.Equal("alarm_music", F("ingame_music").GetComponent<AudioSource>().clip.name);
+		Clean();
+	}
+
+	[Fact]
+	public void a_building_falls_to_the_15th_hit_or_one_rocket()
+	{
+		Spot1(1);
+		Play.Do("aim building", "press gun_1 Shoot", "frames 10");
+		for (int i = 0; i < 13; i++)
+			Play.Do("press building explode_barrel");
+		Play.Do("frames 2");
+		Assert.True(F("building"));
+		Assert.Equal(0, N("explosion(Clone)"));
+
+		Play.Do("press building explode_barrel", "frames 2");
+		Assert.Null(F("building"));
+		Assert.Equal(1, N("explosion(Clone)"));
+		Assert.Contains("building_blast", Played("interactive_sound"));
+		Clean();
+
+		Play.Level(1);
+		Play.Do("press building explode_barrel_rocket", "frames 2");
+		Assert.Null(F("building"));
+	}
+}
