@@ -49,7 +49,6 @@ namespace UnityEngine
 			Engine.scenes.Clear();
 			Engine.scene = "";
 			Physics.touching.Clear();
-			PlayerPrefs.Forget();
 			Time.now = 0;
 			Time.deltaTime = Time.unscaledDeltaTime = 0;
 			Time.timeScale = 1;

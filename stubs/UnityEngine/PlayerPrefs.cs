@@ -35,9 +35,6 @@ namespace UnityEngine
 			}
 		}
 
-		// A new run of the player reads the file again.
-		internal static void Forget() => data = null;
-
 		static string Esc(string s) => s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
 		static string Un(string s)
 		{
