@@ -58,6 +58,7 @@ namespace UnityEngine
 			Log.Clear();
 			GuiDrawn.Clear();
 			QuitRequested = false;
+			PlayerPrefs.Unload();
 			SetScreen(1280, 720);
 		}
 	}

@@ -48,6 +48,9 @@ namespace UnityEngine
 			return b.ToString();
 		}
 
+		// A new run of the program reads the file again at first use.
+		internal static void Unload() => data = null;
+
 		public static void Save()
 		{
 			if (data == null) return;
