@@ -1,0 +1,279 @@
+// Scene "1" played from the menu: the walk, the sniping spots, the waves, the win, the tank, night
+// vision, the stab, the timer, the level tutorial and the weapon pickup.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Play;
+
+public class LevelTests
+{
+	int mark;
+
+	void Go(int n = 1)
+	{
+		Level(n);
+		mark = Host.Log.Count;
+	}
+
+	// Level n from the menu, then on to the first sniping spot.
+	void Spot(int n = 1)
+	{
+		Go(n);
+		Until("first_person");
+	}
+
+	static void Until(string name, bool on = true)
+	{
+		for (int i = 0; i < 900 && Active(name) != on; i++)
+			Do("frames 1");
+	}
+
+	static void Shoot(params string[] targets)
+	{
+		foreach (string t in targets)
+			Do("aim " + t, "press gun_1 Shoot", "frames 100");
+	}
+
+	// Waits at the stab point for the hostage, stabs, walks on to the next spot.
+	static void Stab()
+	{
+		Do("frames 350", "press breath testing");
+		Until("first_person");
+	}
+
+	static void Near(float x, float y, float z, Vector3 v) => Assert.True(Vector3.Distance(new Vector3(x, y, z), v) < 0.01f, v.ToString());
+
+	static Animator Anim(string name) => Host.Find(name).GetComponent<Animator>();
+
+	bool Clean() => !Host.Log.Skip(mark).Any(l => l.Contains("Exception") || l.Contains("has no receiver"));
+
+	[Fact]
+	public void walk_changes_chunk_behind_a_fade_slows_for_the_stab_walk_and_takes_the_hostage()
+	{
+		Go();
+		SmoothPlayerMovement_FN walk = Get<SmoothPlayerMovement_FN>("Player");
+		Do("frames 40");
+		Assert.Equal(10, walk.speed);
+		Assert.True(Active("Image_of_fade") && Active("chunk_0"));
+		Do("frames 40");
+		Assert.False(Active("chunk_0") || Active("chunk_2"));
+		Assert.True(Active("chunk_1"));
+		Until("first_person");
+		Do("frames 60");
+		Assert.False(Active("Image_of_fade"));
+		Assert.Equal(5, walk.speed);
+		Do("press breath switch_to_3rd_person", "frames 80");
+		Assert.Equal(1, walk.speed);
+		Assert.True(Anim("Player").GetBool("stab_walk"));
+		Do("frames 100");
+		Assert.True(Anim("Player").GetBool("hostage") && Anim("hostage_model").GetBool("taken"));
+		Assert.True(Vector3.Distance(walk.transform.position, new Vector3(5, 0, 55)) <= 1);
+		Assert.True(Clean());
+	}
+
+	[Fact]
+	public void a_sniping_spot_hands_over_to_first_person_with_its_limits_and_a_new_target_wave()
+	{
+		Spot();
+		Transform fp = Host.Find("first_person").transform;
+		Near(0, 3, 40, fp.position);
+		Assert.False(Active("cam_3rd") || Active("Player") || Active("tank_fire_btn"));
+		Assert.True(Active("ingame_panel") && Active("shoot_btn"));
+		Do("touch 0 began 100 100", "frames 1", "touch 0 moved 2100 -1000", "frames 1", "touch 0 ended 2100 -1000");
+		Near(30, 45, 0, fp.localEulerAngles);
+		target_manager targets = Get<target_manager>("target_manager_for_enemy");
+		Assert.Equal(fp, targets.give_me_pos_to_shoot());
+		Assert.Contains(targets.give_me_pos_to_shoot(), Host.Find("pos").GetComponentsInChildren<Transform>());
+		Transform pos = Host.Find("pos").transform;
+		Do("press breath switch_to_3rd_person");
+		Assert.Equal(fp, pos.parent);
+		Stab();
+		Assert.Null(pos.parent);
+		Near(8, 3, 65, pos.position);
+		Assert.Equal(fp, targets.give_me_pos_to_shoot());
+		Assert.True(Clean());
+	}
+
+	[Fact]
+	public void on_level_4_a_free_air_strike_clears_the_spot_and_the_next_wave_comes_with_vehicles()
+	{
+		Spot(4);
+		Assert.False(Active("ingame_panel"));
+		Assert.Equal(1, PlayerPrefs.GetInt("air_strike_count"));
+		Vector3[] slots = Get<Wave_manager>("env").tower_pos.Select(t => t.position).ToArray();
+		int a = System.Array.IndexOf(slots, Host.Find("tower_soldier_1(Clone)").transform.position);
+		Assert.Equal(slots[(a + 1) % 3], Host.Find("tower_soldier_2(Clone)").transform.position);
+		Do("frames 60");
+		Assert.True(Active("wave_1"));
+		for (int i = 0; i < 3; i++)
+			Assert.Equal(i, typeof(enemy_movement2).GetField("my_spawn_id_is", (System.Reflection.BindingFlags)36).GetValue(Get<enemy_movement2>("w1_s" + (i + 1))));
+		GameObject heli = Assert.Single(Host.Objects, o => o.name == "helicopter(Clone)");
+		Assert.Contains(heli.transform.position, Get<class_of_trans>("player_path").trasn.Select(t => t.position));
+		Assert.Single(Host.Objects, o => o.name == "humvee(Clone)");
+		Do("frames 60");
+		Assert.True(Active("Player"));
+		Assert.False(Active("first_person"));
+		Assert.True(Clean());
+	}
+
+	[Fact]
+	public void killing_the_last_wave_plays_the_win_and_opens_level_2()
+	{
+		Spot();
+		Do("frames 30");
+		Shoot("tower_soldier_1_head", "tower_soldier_2_head", "paratrooper");
+		Until("first_person", false);
+		Stab();
+		Do("frames 100");
+		Shoot("w1_s1_head", "w1_s2_head", "w1_s3_head");
+		Until("first_person", false);
+		Until("first_person");
+		Do("frames 100");
+		Assert.False(Active("win_anim_cam"));
+		Shoot("w2_s1_head", "w2_s2_head", "w2_s3_head");
+		Assert.True(GameManager.waves_completed);
+		Assert.True(Active("win_anim_cam"));
+		Assert.True(Active("Player"));
+		Assert.False(Active("first_person"));
+		Assert.True(Anim("Player").GetCurrentAnimatorStateInfo(0).IsName("win_anim"));
+		Assert.Equal("victory", Get<AudioSource>("interactive_sound").played.Last().name);
+		Assert.Equal(2, PlayerPrefs.GetInt("levels_unlocked"));
+		Assert.True(Clean());
+		Launch(false);
+		mission_sel_locking.levels_in_mission = 20; // Play.Launch zeroes it; Unity starts with 20
+		Do("frames 1", "press menu mission_btn_pressed 0");
+		Assert.True(Active("level_2"));
+		Assert.False(Active("level_2_locked") || Active("level_3"));
+	}
+
+	[Fact]
+	public void the_tank_point_puts_the_player_in_the_tank_for_good_and_a_later_wave_drives_it()
+	{
+		Spot();
+		Host.Find("heli_dest_pos_0").transform.rotation = Quaternion.Euler(0, 30, 0);
+		Do("press breath switch_to_3rd_person");
+		Stab();
+		Do("press breath switch_to_3rd_person");
+		Until("first_person");
+		Do("press breath switch_to_3rd_person");
+		Until("tank");
+		Transform tank = Host.Find("tank").transform;
+		Near(10, 0, 88, tank.position);
+		Do("frames 1");
+		Assert.Equal(30, Host.Find("tank_camera").transform.eulerAngles.y, 3);
+		Assert.True(Active("tank_camera") && Active("ingame_panel") && Active("tank_fire_btn"));
+		Assert.False(Active("shoot_btn") || Active("cam_3rd"));
+		Do("press breath switch_to_3rd_person", "frames 5");
+		Assert.False(Active("Player") || Active("cam_3rd"));
+		// The tank's own shells (not in its stand-in) take the spot's soldiers out.
+		Do("press tower_soldier_1(Clone) damage_is 1000", "press tower_soldier_2(Clone) damage_is 1000", "press paratrooper damage_is 1000", "frames 10");
+		Assert.True(Active("wave_1"));
+		Assert.Equal(0.1f, RTCTankController.value_to_move);
+		Vector3 at = tank.position;
+		Do("frames 10");
+		Near(at.x + 0.5f, 0, at.z + 0.866f, tank.position);
+		Assert.True(Clean());
+	}
+
+	[Fact]
+	public void night_vision_lights_every_soldier_and_turns_the_filter_on_until_off()
+	{
+		Spot();
+		Material skin = Get<SkinnedMeshRenderer>("tower_soldier_1_body").material;
+		Behaviour filter = Get<CameraFilterPack_Oculus_NightVision3>("fp_camera");
+		Do("press breath on");
+		Assert.True(filter.enabled && Get<off_on_emission>("tower_soldier_2_body").is_on);
+		Assert.Equal(1, skin.GetFloat("_Emission"));
+		Do("press breath off", "frames 1");
+		Assert.False(filter.enabled || Get<off_on_emission>("tower_soldier_2_body").is_on);
+		Assert.Equal(0, skin.GetFloat("_Emission"));
+		Assert.True(Clean());
+	}
+
+	[Fact]
+	public void the_stab_kills_the_hostage_and_a_second_later_sets_the_stab_pose()
+	{
+		Spot();
+		Do("press breath switch_to_3rd_person", "frames 200", "press breath testing", "frames 29");
+		Assert.True(Anim("hostage_model").GetBool("die"));
+		Assert.True(Get<destroy_after>("hostage").enabled);
+		Assert.False(Anim("Player").GetBool("stab_walk") || Anim("Player").GetBool("stab"));
+		Do("frames 2");
+		Assert.False(Anim("Player").GetBool("hostage"));
+		Assert.True(Anim("Player").GetCurrentAnimatorStateInfo(0).IsName("stab"));
+		Do("frames 30");
+		Assert.Null(Host.Find("hostage"));
+		Until("first_person");
+		Near(8, 3, 65, Host.Find("first_person").transform.position);
+		Assert.True(Clean());
+	}
+
+	[Fact]
+	public void the_timer_counts_down_each_second_and_at_0_the_soldiers_attack_and_the_hostage_is_warned()
+	{
+		Spot();
+		Text time = Get<Text>("time_text");
+		Do("press time_controller add_time 5", "press store_item_controller bombard_enemies");
+		Assert.Equal("119", time.text);
+		Do("frames 3555");
+		Assert.Equal("1", time.text);
+		Assert.True(Get<enemy_movement2>("w1_s1").enabled);
+		Do("frames 30");
+		Assert.Equal("0", time.text);
+		Assert.False(Get<enemy_movement2>("w1_s1").enabled);
+		Assert.True(Get<enemy_attacking_1>("w1_s3").enabled);
+		Assert.False(Anim("hostage_model").GetBool("scared"));
+		Do("frames 60");
+		Assert.True(Anim("hostage_model").GetBool("scared"));
+		Assert.True(Clean());
+	}
+
+	[Fact]
+	public void the_level_tutorial_runs_its_steps_and_hides_when_done()
+	{
+		Spot();
+		Assert.True(Active("camera_move"));
+		Do("press tutorial camera_move_tut_complete");
+		Assert.True(Active("zoom_btn_tut"));
+		Do("press tutorial zoom_btn_tut_complete", "press zoom_slider OnPointerDown", "touch 1 began 300 400", "frames 1", "touch 1 moved 300 150", "frames 1", "touch 1 ended 300 150");
+		Assert.Equal(4, PlayerPrefs.GetInt("tut"));
+		Assert.True(Active("aim_to_soldier"));
+		Do("aim tower_soldier_1_head", "frames 1");
+		Assert.Equal(5, PlayerPrefs.GetInt("tut"));
+		Assert.True(Active("shoot_btn_tut"));
+		Assert.False(Get<MouseLook>("first_person").enabled);
+		Do("press tutorial shoot_btn_complte");
+		Assert.False(Active("tutorial"));
+		Assert.True(Clean());
+		Launch(false);
+		Do("frames 1", "press menu level_btn_pressed 1", "frames 40");
+		Assert.Equal(7, PlayerPrefs.GetInt("tut"));
+		Until("first_person");
+		Do("press tutorial airstrike_tut_complete", "press breath switch_to_3rd_person");
+		Assert.Equal(8, PlayerPrefs.GetInt("tut"));
+		Stab();
+		Assert.True(Active("medic_tut"));
+		Do("press tutorial medic_btn_complte");
+		Assert.Equal(9, PlayerPrefs.GetInt("tut"));
+		Assert.False(Active("tutorial"));
+		Launch(false);
+		Do("frames 1", "press menu level_btn_pressed 1", "frames 40");
+		Assert.False(Active("tutorial"));
+	}
+
+	[Fact]
+	public void walking_through_the_glow_weapon_picks_it_for_first_person()
+	{
+		Spot();
+		Do("press breath switch_to_3rd_person", "frames 25");
+		Assert.Equal(2, PlayerPrefs.GetInt("weapon_sel_1"));
+		Assert.NotNull(Host.Find("glow_weapon"));
+		Do("frames 15");
+		Assert.Null(Host.Find("glow_weapon"));
+		Assert.True(Clean());
+		Launch(false);
+		Do("frames 1", "press menu level_btn_pressed 1", "frames 40");
+		Assert.Equal("gun_2", Get<player_health>("first_person").gun_obj.name);
+	}
+}
