@@ -276,4 +276,48 @@ public class LevelTests
 		Do("frames 1", "press menu level_btn_pressed 1", "frames 40");
 		Assert.Equal("gun_2", Get<player_health>("first_person").gun_obj.name);
 	}
+
+	// Faults in the rules the jobs rest on
+
+	[Fact]
+	public void the_level_ends_only_after_the_last_wave_and_never_lowers_the_levels_unlocked()
+	{
+		Spot();
+		PlayerPrefs.SetInt("levels_unlocked", 5);
+		Do("press env enable_next_wave", "press env enable_next_wave", "frames 1");
+		Assert.True(Active("wave_2"));
+		Assert.False(GameManager.waves_completed || Active("win_anim_cam"));
+		Do("press env enable_next_wave", "frames 1");
+		Assert.True(Active("win_anim_cam"));
+		Assert.Equal(5, PlayerPrefs.GetInt("levels_unlocked"));
+		Assert.True(Clean());
+	}
+
+	[Fact]
+	public void the_free_air_strike_of_level_7_comes_on_the_first_spot_only()
+	{
+		Spot(7);
+		Assert.NotNull(Host.Find("jet(Clone)"));
+		Until("first_person", false);
+		Stab();
+		Assert.True(Active("ingame_panel"));
+		Assert.Null(Host.Find("jet(Clone)"));
+		Assert.Equal(1, PlayerPrefs.GetInt("air_strike_count"));
+		Assert.True(Clean());
+	}
+
+	[Fact]
+	public void the_walk_waits_while_the_player_is_in_the_air()
+	{
+		Go();
+		Transform p = Host.Find("Player").transform;
+		Vector3 at = p.position;
+		var cc = Get<Invector.CharacterController.vThirdPersonController>("Player");
+		cc.isGrounded = false;
+		Do("frames 30");
+		Assert.Equal(at, p.position);
+		cc.isGrounded = true;
+		Do("frames 30");
+		Assert.True(p.position.z > at.z + 4);
+	}
 }
