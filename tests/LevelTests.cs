@@ -42,6 +42,13 @@ public class LevelTests
 		Until("first_person");
 	}
 
+	// What a menu or replay button does: load the scene, then its first frame.
+	static void Load(string scene)
+	{
+		UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+		Do("frames 1");
+	}
+
 	static void Near(float x, float y, float z, Vector3 v) => Assert.True(Vector3.Distance(new Vector3(x, y, z), v) < 0.01f, v.ToString());
 
 	static Animator Anim(string name) => Host.Find(name).GetComponent<Animator>();
@@ -140,9 +147,9 @@ public class LevelTests
 		Assert.Equal("victory", Get<AudioSource>("interactive_sound").played.Last().name);
 		Assert.Equal(2, PlayerPrefs.GetInt("levels_unlocked"));
 		Assert.True(Clean());
-		Launch(false);
 		mission_sel_locking.levels_in_mission = 20; // Play.Launch zeroes it; Unity starts with 20
-		Do("frames 1", "press menu mission_btn_pressed 0");
+		Load("main_menu");
+		Do("press menu mission_btn_pressed 0");
 		Assert.True(Active("level_2"));
 		Assert.False(Active("level_2_locked") || Active("level_3"));
 	}
@@ -246,8 +253,7 @@ public class LevelTests
 		Do("press tutorial shoot_btn_complte");
 		Assert.False(Active("tutorial"));
 		Assert.True(Clean());
-		Launch(false);
-		Do("frames 1", "press menu level_btn_pressed 1", "frames 40");
+		Load("1");
 		Assert.Equal(7, PlayerPrefs.GetInt("tut"));
 		Until("first_person");
 		Do("press tutorial airstrike_tut_complete", "press breath switch_to_3rd_person");
@@ -257,8 +263,7 @@ public class LevelTests
 		Do("press tutorial medic_btn_complte");
 		Assert.Equal(9, PlayerPrefs.GetInt("tut"));
 		Assert.False(Active("tutorial"));
-		Launch(false);
-		Do("frames 1", "press menu level_btn_pressed 1", "frames 40");
+		Load("1");
 		Assert.False(Active("tutorial"));
 	}
 
@@ -272,8 +277,7 @@ public class LevelTests
 		Do("frames 15");
 		Assert.Null(Host.Find("glow_weapon"));
 		Assert.True(Clean());
-		Launch(false);
-		Do("frames 1", "press menu level_btn_pressed 1", "frames 40");
+		Load("1");
 		Assert.Equal("gun_2", Get<player_health>("first_person").gun_obj.name);
 	}
 
