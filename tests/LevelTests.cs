@@ -311,7 +311,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void the_walk_waits_while_the_player_is_in_the_air()
+	public void the_walk_waits_while_the_player_is_in_the_air_and_turns_back_past_its_last_waypoint()
 	{
 		Go();
 		Transform p = Host.Find("Player").transform;
@@ -323,5 +323,12 @@ public class LevelTests
 		cc.isGrounded = true;
 		Do("frames 30");
 		Assert.True(p.position.z > at.z + 4);
+		for (int i = 0; i < 9; i++)
+			Do("press Player give_next_pos");
+		Transform[] path = Get<SmoothPlayerMovement_FN>("Player").pos_to_move;
+		Assert.Equal(new[] { "tank_point", "spot_3" }, path.Take(2).Select(t => t.name));
+		Assert.Equal("player_path", path[9].name);
+		Do("frames 30");
+		Assert.True(p.position.z > at.z + 9);
 	}
 }
