@@ -25,6 +25,7 @@ namespace UnityEngine
 		public static void SetTouches(params Touch[] touches) => Input.next = touches.Concat(Input.next.Where(h => !touches.Any(t => t.fingerId == h.fingerId))).ToArray();
 		public static void SetKey(KeyCode key, bool down) { if (down) Input.keys.Add(key); else Input.keys.Remove(key); }
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
+		// A click is an event of the next frame: a button not drawn in that frame's OnGUI misses it, as in Unity.
 		public static void ClickGui(string label) => GUI.clicks.Add(label);
 		public static GameObject Find(string name) => Engine.objects.Find(g => g.name == name && g.activeInHierarchy) ?? Engine.objects.Find(g => g.name == name);
 		public static List<GameObject> Objects => new List<GameObject>(Engine.objects);
@@ -111,6 +112,7 @@ namespace UnityEngine
 			Each("LateUpdate");
 			Host.GuiDrawn.Clear();
 			Each("OnGUI");
+			GUI.clicks.Clear();
 
 			for (var due = Due(); due.Count > 0; due = Due())
 				foreach (var d in due)
