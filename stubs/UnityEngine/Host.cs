@@ -59,6 +59,7 @@ namespace UnityEngine
 			Log.Clear();
 			GuiDrawn.Clear();
 			QuitRequested = false;
+			PlayerPrefs.Forget();
 			SetScreen(1280, 720);
 		}
 	}

@@ -48,6 +48,9 @@ namespace UnityEngine
 			return b.ToString();
 		}
 
+		// A new run (Host.Reset) reads the file again, as Unity does when the game starts.
+		internal static void Forget() => data = null;
+
 		public static void Save()
 		{
 			if (data == null) return;
