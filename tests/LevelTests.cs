@@ -138,7 +138,7 @@ public class LevelTests
 		Until("first_person");
 		Do("frames 100");
 		Assert.False(Active("win_anim_cam"));
-		Shoot("w2_s1_head", "w2_s2_head", "w2_s3_head");
+		Shoot("w2_s1_head", "w2_s2_head", "w2_s3_head", "parked_heli");
 		Assert.True(GameManager.waves_completed);
 		Assert.True(Active("win_anim_cam"));
 		Assert.True(Active("Player"));

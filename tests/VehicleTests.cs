@@ -115,6 +115,13 @@ public class VehicleTests
 		Play.Do("frames 1");
 		Assert.Null(F("helicopter(Clone)"));
 		Assert.Null(F("heli_wander"));
+
+		// The parked helicopter of the last wave (heli_controller) dies the same way and takes its pad.
+		Play.Do("press env enable_next_wave", "press env enable_next_wave", "press parked_heli damage_is 50");
+		Assert.Equal("Enemy", F("parked_heli").tag);
+		Play.Do("press parked_heli damage_is 1", "frames 1");
+		Assert.Equal(2, GameManager.heli_destroyed);
+		Assert.Null(F("heli_pad"));
 		Clean();
 	}
 
