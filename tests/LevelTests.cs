@@ -114,7 +114,7 @@ public class LevelTests
 		Do("frames 60");
 		Assert.True(Active("wave_1"));
 		for (int i = 0; i < 3; i++)
-			Assert.Equal(i, typeof(enemy_movement2).GetField("my_spawn_id_is", (System.Reflection.BindingFlags)36).GetValue(Get<enemy_movement2>("w1_s" + (i + 1))));
+			Assert.Equal(i, typeof(enemy_movement2).GetField("my_spawn_id_is", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Get<enemy_movement2>("w1_s" + (i + 1))));
 		GameObject heli = Assert.Single(Host.Objects, o => o.name == "helicopter(Clone)");
 		Assert.Contains(heli.transform.position, Get<class_of_trans>("player_path").trasn.Select(t => t.position));
 		Assert.Single(Host.Objects, o => o.name == "humvee(Clone)");
