@@ -23,7 +23,6 @@ public class EnemyTests
 		Assert.True(done());
 	}
 
-	static void Clean() => Assert.False(Play.Logged("Exception") || Play.Logged("has no receiver"));
 
 	// Level n at the first sniping spot, its log cleared.
 	static void Spot1(int level = 1)
@@ -61,7 +60,7 @@ public class EnemyTests
 			idle = In("w1_s1", "idle_state");
 		}
 		Assert.Equal("0I1I2I0I", seen);
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -87,7 +86,7 @@ public class EnemyTests
 		Assert.NotNull(Host.Find(T1));
 		Play.Do("frames 8");
 		Assert.Null(Host.Find(T1));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -115,7 +114,7 @@ public class EnemyTests
 		Until(() => Shots > 0, 120);
 		Play.Do("press w1_s1 damage_is 100");
 		Assert.Equal(2, Spots().Count(b => b));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -138,7 +137,7 @@ public class EnemyTests
 		Vector3 last = b.transform.position;
 		Until(() => { if (b) last = b.transform.position; return !b; }, 60);
 		Assert.InRange(Vector3.Distance(last, aim), 0, 2.7f);
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -182,7 +181,7 @@ public class EnemyTests
 		Assert.NotNull(Host.Find("paratrooper"));
 		Play.Do("frames 10");
 		Assert.Null(Host.Find("paratrooper"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -200,7 +199,7 @@ public class EnemyTests
 		Play.Do("press " + T2 + " start_shooting");
 		Assert.True(C<enemy_movement_tower>(T2).enabled);
 		Assert.False(C<gangster_firing_script>(T2).enabled);
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -218,7 +217,7 @@ public class EnemyTests
 		Until(() => In("w1_s2", "hit_state"));
 		Play.Do("frames 1");
 		Assert.False(C<Animator>("w1_s2").GetBool("being_hit"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -247,7 +246,7 @@ public class EnemyTests
 		Play.Do("press test_enemy damage_is 50");
 		Assert.NotNull(Host.Find("ragdoll(Clone)"));
 		Assert.False(C<enemy_damage>("test_enemy").is_dead);
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -268,6 +267,6 @@ public class EnemyTests
 		Until(() => W1.All(s => C<gangster_firing_script>(s).enabled));
 		Play.Do("frames 100");
 		Assert.Equal(0, Shots);
-		Clean();
+		Play.Clean();
 	}
 }

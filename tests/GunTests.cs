@@ -12,16 +12,13 @@ public class GunTests
 		Play.Launch();
 		PlayerPrefs.SetInt("weapon_sel_1", n);
 		Play.Do("press menu level_btn_pressed " + level, "frames 200");
-		mark = Host.Log.Count;
 		return Play.Get<Gun>("gun_" + n);
 	}
 
-	static int mark;
 	static string Last(string o) => Play.Get<AudioSource>(o).played.Last().name;
 	static string Text(string o) => Play.Get<Text>(o).text;
 	static float Health() => Play.Get<player_health>("first_person").health;
 	static bool Dead(string s) => Play.Get<enemy_damage>(s + "(Clone)").is_dead;
-	static void Clean() => Assert.DoesNotContain(Host.Log.Skip(mark), l => l.Contains("Exception") || l.Contains("has no receiver"));
 
 	[Fact]
 	public void a_head_shot_sends_the_bullet_that_kills_the_soldier_shows_the_blip_and_alarms_the_enemies_a_barrel_goes_off()
@@ -39,7 +36,7 @@ public class GunTests
 		Assert.True(Dead("tower_soldier_1"));
 		Play.Do("frames 100", "aim barrel_1", "press gun_1 Shoot", "frames 20");
 		Assert.Null(Host.Find("barrel_1"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -58,7 +55,7 @@ public class GunTests
 		Play.Do("frames 70");
 		Assert.True(Play.Active("shoot_btn") && Play.Active("zoom_btn"));
 		Assert.Equal((1, 0, 90), (g.AmmoIn, g.Clip, g.AmmoPack));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -80,7 +77,7 @@ public class GunTests
 		Play.Do("press gun_1 Zoom", "frames 1");
 		Assert.False(Gun.Zooming || Play.Active("zoom_panel") || g.GetComponent<Animator>().GetBool("zooming"));
 		Assert.True(Play.Active("non_zoom_panel"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -94,7 +91,7 @@ public class GunTests
 		Assert.InRange(r.speed, 200, 300);
 		Play.Do("frames 20");
 		Assert.Equal(0, r.speed);
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -109,7 +106,7 @@ public class GunTests
 		Assert.False(Dead("tower_soldier_1"));
 		Play.Do(shot);
 		Assert.True(Dead("tower_soldier_1"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -129,7 +126,7 @@ public class GunTests
 		Assert.True(Play.Active("rockets_finished"));
 		Play.Do("frames 100", "press gun_3 Shoot", "frames 1");
 		Assert.Null(Host.Find("player_rocket(Clone)"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -148,7 +145,7 @@ public class GunTests
 		Assert.False(golden_effect_controller.is_golden_bullet);
 		Assert.True(Dead("tower_soldier_1"));
 		Assert.NotEqual(time, Text("time_text"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -166,7 +163,7 @@ public class GunTests
 		Assert.False(Play.Active("ingame_panel"));
 		Play.Do("press gun_1 active_panel");
 		Assert.True(Play.Active("ingame_panel"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -181,7 +178,7 @@ public class GunTests
 		Assert.Equal(("0", 0), (Text("medic_text"), PlayerPrefs.GetInt("medic_pack_count")));
 		Play.Do("press first_person make_damage 500", "press store_item_controller use_medic_kit");
 		Assert.Equal(0, Health());
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -194,7 +191,7 @@ public class GunTests
 			Play.Do("press interactive_sound " + m.Split(' ')[0]);
 			Assert.Equal(m.Split(' ')[1], Last("interactive_sound"));
 		}
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -213,7 +210,7 @@ public class GunTests
 			Assert.Equal(100, Health());
 			Play.Do(miss);
 			Assert.Equal(left, Health());
-			Clean();
+			Play.Clean();
 		}
 	}
 
@@ -233,7 +230,7 @@ public class GunTests
 		Play.Do("press gun_1 SetActive false");
 		Assert.Equal(40f, g.NormalCamera.fieldOfView);
 		Assert.False(Gun.Zooming || Play.Active("zoom_panel") || Play.Active("gun_1"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -250,7 +247,7 @@ public class GunTests
 			Assert.Equal((clip, left), (g.Clip, g.AmmoPack));
 		}
 		Assert.False(Play.Active("shoot_btn"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -264,6 +261,6 @@ public class GunTests
 		Play.Do("press gun_1 ZoomDelta -1", "press gun_1 ZoomDelta -1", "press gun_1 ZoomDelta -1", "frames 2");
 		Assert.Equal(0, Gun.IndexZoom);
 		Assert.Equal(0.64f, fps.sensitivityXMult, 3);
-		Clean();
+		Play.Clean();
 	}
 }

@@ -8,12 +8,10 @@ using static Play;
 
 public class LevelTests
 {
-	int mark;
 
 	void Go(int n = 1)
 	{
 		Level(n);
-		mark = Host.Log.Count;
 	}
 
 	// Level n from the menu, then on to the first sniping spot.
@@ -53,7 +51,6 @@ public class LevelTests
 
 	static Animator Anim(string name) => Host.Find(name).GetComponent<Animator>();
 
-	bool Clean() => !Host.Log.Skip(mark).Any(l => l.Contains("Exception") || l.Contains("has no receiver"));
 
 	[Fact]
 	public void walk_changes_chunk_behind_a_fade_slows_for_the_stab_walk_and_takes_the_hostage()
@@ -76,7 +73,7 @@ public class LevelTests
 		Do("frames 100");
 		Assert.True(Anim("Player").GetBool("hostage") && Anim("hostage_model").GetBool("taken"));
 		Assert.True(Vector3.Distance(walk.transform.position, new Vector3(5, 0, 55)) <= 1);
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -99,7 +96,7 @@ public class LevelTests
 		Assert.Null(pos.parent);
 		Near(8, 3, 65, pos.position);
 		Assert.Equal(fp, targets.give_me_pos_to_shoot());
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -121,7 +118,7 @@ public class LevelTests
 		Do("frames 60");
 		Assert.True(Active("Player"));
 		Assert.False(Active("first_person"));
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -146,7 +143,7 @@ public class LevelTests
 		Assert.True(Anim("Player").GetCurrentAnimatorStateInfo(0).IsName("win_anim"));
 		Assert.Equal("victory", Get<AudioSource>("interactive_sound").played.Last().name);
 		Assert.Equal(2, PlayerPrefs.GetInt("levels_unlocked"));
-		Assert.True(Clean());
+		Play.Clean();
 		Load("main_menu");
 		Do("press menu mission_btn_pressed 0");
 		Assert.True(Active("level_2"));
@@ -179,7 +176,7 @@ public class LevelTests
 		Vector3 at = tank.position;
 		Do("frames 10");
 		Near(at.x + 0.5f, 0, at.z + 0.866f, tank.position);
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -194,7 +191,7 @@ public class LevelTests
 		Do("press breath off", "frames 1");
 		Assert.False(filter.enabled || Get<off_on_emission>("tower_soldier_2_body").is_on);
 		Assert.Equal(0, skin.GetFloat("_Emission"));
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -212,7 +209,7 @@ public class LevelTests
 		Assert.Null(Host.Find("hostage"));
 		Until("first_person");
 		Near(8, 3, 65, Host.Find("first_person").transform.position);
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -232,7 +229,7 @@ public class LevelTests
 		Assert.False(Anim("hostage_model").GetBool("scared"));
 		Do("frames 60");
 		Assert.True(Anim("hostage_model").GetBool("scared"));
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -251,7 +248,7 @@ public class LevelTests
 		Assert.False(Get<MouseLook>("first_person").enabled);
 		Do("press tutorial shoot_btn_complte");
 		Assert.False(Active("tutorial"));
-		Assert.True(Clean());
+		Play.Clean();
 		Load("1");
 		Assert.Equal(7, PlayerPrefs.GetInt("tut"));
 		Until("first_person");
@@ -275,7 +272,7 @@ public class LevelTests
 		Assert.NotNull(Host.Find("glow_weapon"));
 		Do("frames 15");
 		Assert.Null(Host.Find("glow_weapon"));
-		Assert.True(Clean());
+		Play.Clean();
 		Load("1");
 		Assert.Equal("gun_2", Get<player_health>("first_person").gun_obj.name);
 	}
@@ -293,7 +290,7 @@ public class LevelTests
 		Do("press env enable_next_wave", "frames 1");
 		Assert.True(Active("win_anim_cam"));
 		Assert.Equal(5, PlayerPrefs.GetInt("levels_unlocked"));
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -306,7 +303,7 @@ public class LevelTests
 		Assert.True(Active("ingame_panel"));
 		Assert.Null(Host.Find("jet(Clone)"));
 		Assert.Equal(1, PlayerPrefs.GetInt("air_strike_count"));
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]

@@ -8,7 +8,6 @@ using Xunit;
 
 public class MenuTests
 {
-	static bool Clean() => !Play.Logged("Exception") && !Play.Logged("has no receiver");
 	static string Text(string name) => Play.Get<Text>(name).text;
 
 	[Fact]
@@ -26,7 +25,7 @@ public class MenuTests
 		Play.Do("press menu stop_video");
 		Assert.True(Play.Active("main_menu_panel") && Play.Active("music"));
 		Assert.False(Play.Active("Video_game_object"));
-		Assert.True(Clean());
+		Play.Clean();
 
 		Play.Launch(false);
 		Play.Do("frames 46");
@@ -53,7 +52,7 @@ public class MenuTests
 		Assert.Equal(-0.1f, GameManager1.sound_volume, 4);
 		Play.Do("press menu back_of_setting_pressed");
 		Assert.True(Play.Active("main_menu_panel") && !Play.Active("setting_menu_panel"));
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -75,7 +74,7 @@ public class MenuTests
 		Assert.Equal("99%", done.text);
 		Play.Do("frames 4");
 		Assert.Equal("LOADING .", dots.text);
-		Assert.True(Clean());
+		Play.Clean();
 		Play.Do("frames 11");
 		Assert.Equal("Done", done.text);
 		Assert.Equal("1", SceneManager.GetActiveScene().name);
@@ -132,7 +131,7 @@ public class MenuTests
 		Assert.Equal(85, PlayerPrefs.GetInt("total_coins"));
 		Assert.True(Play.Active("show_reward_panel"));
 		Assert.Equal("85", Text("weapon_coins"));
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -169,7 +168,7 @@ public class MenuTests
 			Assert.True(Play.Logged("OpenURL: " + url));
 		Assert.Equal(new[] { "market://details?id=sniper" }, DeviceShare.shared);
 		Assert.True(Host.QuitRequested);
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -193,7 +192,7 @@ public class MenuTests
 		Play.Do("press menu level_btn_pressed 1");
 		Assert.Equal(2, PlayerPrefs.GetInt("tut_main_menu"));
 		Assert.False(Play.Active("tut_obj"));
-		Assert.True(Clean());
+		Play.Clean();
 
 		// Back from a game (nothing in src/ sets this flag yet) level selection opens with level two's hint.
 		Play.Launch(false);
@@ -250,6 +249,6 @@ public class MenuTests
 		Assert.True(Play.Active("not_enough_coins"));
 		Play.Do("frames 1");
 		Assert.False(Play.Active("not_enough_coins"));
-		Assert.True(Clean());
+		Play.Clean();
 	}
 }

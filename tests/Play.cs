@@ -63,6 +63,12 @@ static class Play
 		return Host.Find(name).activeInHierarchy;
 	}
 
+	// The job ran clean: no script threw and no message went without a receiver.
+	public static void Clean()
+	{
+		Assert.DoesNotContain(Host.Log, l => l.Contains("Exception") || l.Contains("has no receiver"));
+	}
+
 	public static bool Logged(string text)
 	{
 		return Host.Log.Any(l => l.Contains(text));

@@ -19,7 +19,6 @@ public class SmallScriptTests
 
 	static void Turned(Quaternion before, Vector3 euler, Transform t) => Assert.True(Quaternion.Angle(before * Quaternion.Euler(euler), t.rotation) < 0.1f);
 
-	static void Clean() => Assert.DoesNotContain(Host.Log, l => l.Contains("Exception") || l.Contains("has no receiver"));
 
 	[Fact]
 	public void scenery_turns_and_swings_the_hostage_watches_the_player_and_the_camera_follows()
@@ -54,7 +53,7 @@ public class SmallScriptTests
 		Transform rig = T("cam_rig");
 		Assert.True(Vector3.Distance(player.TransformPoint(0, 3, -3), rig.position) < 0.01f);
 		Assert.True(Vector3.Angle(rig.forward, player.position - rig.position) < 0.5f);
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -99,7 +98,7 @@ public class SmallScriptTests
 		GameManager.level_no = 4;
 		Play.Do("press tut_manager custom_start", "frames 1");
 		Assert.Empty(All("enemy_hint(Clone)"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -130,7 +129,7 @@ public class SmallScriptTests
 		Transform s = T("w1_s1");
 		Assert.Null(s.parent);
 		Assert.True(Vector3.Distance(new Vector3(-8, 0, 97), s.position) < 0.1f);
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -155,7 +154,7 @@ public class SmallScriptTests
 		Assert.True(Play.Active("head_shot"));
 		Play.Do("frames 1");
 		Assert.False(Play.Active("head_shot"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -181,7 +180,7 @@ public class SmallScriptTests
 		Transform path = T("player_path");
 		Assert.Equal(path.GetComponentsInChildren<Transform>(), Play.Get<class_of_trans>("player_path").trasn);
 		Assert.Equal(2, Play.Get<class_of_trans>("humvee_spawn_pos").trasn.Length);
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -201,7 +200,7 @@ public class SmallScriptTests
 		Assert.False(Play.Active("rifle"));
 		Assert.True(para.GetComponent<Animation>().IsPlaying("fire"));
 		Assert.Single(All("enemy_bullet(Clone)"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -218,7 +217,7 @@ public class SmallScriptTests
 
 		Play.Do("press tower_soldier_1(Clone) die_with_air_strike", "press tower_soldier_2(Clone) die_with_air_strike", "frames 1");
 		Assert.Empty(Host.GuiDrawn);
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -238,6 +237,6 @@ public class SmallScriptTests
 		Assert.True(Play.Logged("Scene 'weapon_selection' couldn't be loaded"));
 		Assert.True(Play.Logged("Scene 'test_weapon_selection' couldn't be loaded"));
 		Assert.Equal("main_menu", SceneManager.GetActiveScene().name);
-		Clean();
+		Play.Clean();
 	}
 }

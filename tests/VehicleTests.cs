@@ -7,13 +7,11 @@ using Xunit;
 
 public class VehicleTests
 {
-	int log0;
 
 	// Level n from the menu, then frames until the first person stands at spot_1 with the gun started.
 	void Spot1(int level)
 	{
 		Play.Level(level);
-		log0 = Host.Log.Count;
 		Until(() => Play.Active("first_person"));
 		Play.Do("frames 1");
 	}
@@ -41,7 +39,6 @@ public class VehicleTests
 	static int N(string name) => Host.Objects.Count(g => g.name == name);
 	static Vector3 At(string name) => F(name).transform.position;
 	static string[] Played(string name) => F(name).GetComponent<AudioSource>().played.Select(c => c.name).ToArray();
-	void Clean() => Assert.DoesNotContain(Host.Log.Skip(log0), l => l.Contains("Exception") || l.Contains("has no receiver"));
 
 	[Fact]
 	public void humvee_drives_to_the_end_point_of_its_spawn_point_stops_short_and_explodes_once()
@@ -62,7 +59,7 @@ public class VehicleTests
 		Assert.Null(F("humvee(Clone)"));
 		Assert.Equal(1, GameManager.humvee_destroyed);
 		Assert.Equal(1, N("humvee_wreck(Clone)"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -94,7 +91,7 @@ public class VehicleTests
 		Assert.Equal(1, GameManager.humvee_destroyed);
 		Assert.Equal(1, N("humvee_wreck(Clone)"));
 		Assert.True(N("explosion(Clone)") > 0);
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -122,7 +119,7 @@ public class VehicleTests
 		Play.Do("press parked_heli damage_is 1", "frames 1");
 		Assert.Equal(2, GameManager.heli_destroyed);
 		Assert.Null(F("heli_pad"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -145,7 +142,7 @@ public class VehicleTests
 		Play.Do("press store_item_controller consume_rocket", "press store_item_controller consume_rocket");
 		Assert.Equal(0, PlayerPrefs.GetInt("rocket_count"));
 		Assert.Equal(new[] { "0", "0", "0" }, new[] { "air_strike", "medic", "rocket" }.Select(n => Play.Get<UnityEngine.UI.Text>(n + "_text").text));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -179,14 +176,13 @@ public class VehicleTests
 		Assert.True(F("jet(Clone)"));
 		Play.Do("frames 1");
 		Assert.Null(F("jet(Clone)"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
 	public void an_air_strike_called_in_third_person_is_spent_but_kills_nobody()
 	{
 		Play.Level(1);
-		log0 = Host.Log.Count;
 		Play.Do("frames 10", "press store_item_controller bombard_enemies", "frames 60");
 		Assert.Equal(0, PlayerPrefs.GetInt("air_strike_count"));
 		Assert.Equal(new Vector3(-10, -2, 0), At("jet(Clone)"));
@@ -196,7 +192,7 @@ public class VehicleTests
 		Assert.True(F("jet(Clone)"));
 		Play.Do("frames 1");
 		Assert.Null(F("jet(Clone)"));
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -213,7 +209,7 @@ public class VehicleTests
 		Assert.Equal("enemy_soldier", F("w1_s2").tag);
 		Assert.Contains("barrel_shot", Played("interactive_sound"));
 		Assert.Equal("alarm_music", F("ingame_music").GetComponent<AudioSource>().clip.name);
-		Clean();
+		Play.Clean();
 	}
 
 	[Fact]
@@ -231,7 +227,7 @@ public class VehicleTests
 		Assert.Null(F("building"));
 		Assert.Equal(1, N("explosion(Clone)"));
 		Assert.Contains("building_blast", Played("interactive_sound"));
-		Clean();
+		Play.Clean();
 
 		Play.Level(1);
 		Play.Do("press building explode_barrel_rocket", "frames 2");

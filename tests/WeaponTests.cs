@@ -7,7 +7,6 @@ using Xunit;
 
 public class WeaponTests
 {
-	static bool Clean() => !Play.Logged("Exception") && !Play.Logged("has no receiver");
 	static string Text(string name) => Play.Get<Text>(name).text;
 	static float Fill(string name) => Play.Get<Image>(name).fillAmount;
 	static bool Bool(string blip, string name) => Play.Get<Animator>(blip).GetBool(name);
@@ -37,7 +36,7 @@ public class WeaponTests
 		Assert.Equal("111", string.Concat("123".Select(n => PlayerPrefs.GetInt("weapons_unlocked_" + n))));
 		game_data d = game_data.Instance;
 		Assert.Equal(new[] { 3, 2, 1 }, new[] { d.ist_clip_size, d.ist_damage, d.zoom });
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -66,7 +65,7 @@ public class WeaponTests
 		Assert.Equal("1", Shown("gun_"));
 		Play.Do("press Weapon_Selection next_weapon_btn_click");
 		Assert.Equal("2", Shown("gun_"));
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -94,7 +93,7 @@ public class WeaponTests
 		Play.Do("press Weapon_Selection next_weapon_btn_click");
 		Assert.True(Play.Active("equip_2"));
 		Assert.False(Play.Active("play_2"));
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -132,7 +131,7 @@ public class WeaponTests
 		Assert.True(Play.Active("Weapon_Selection") && cam.orthographic);
 		Assert.False(Play.Active("Weapon_Upgrade_panel") || cam.GetComponent<moveCamera>().enabled);
 		Assert.Equal(RenderMode.ScreenSpaceCamera, Play.Get<Canvas>("Canvas").renderMode);
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -150,7 +149,7 @@ public class WeaponTests
 		Play.Do("press buttons_2 active_on 0");
 		Assert.True(Bool("clip_size_2_1", "clip_up") && Bool("clip_size_2_2", "clip_down"));
 		Assert.True(Play.Active("upgrade_back"));
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
@@ -176,7 +175,7 @@ public class WeaponTests
 		Play.Do("frames 2");
 		Assert.Equal(0f, Quaternion.Angle(model.rotation, Quaternion.identity), 2);
 		Assert.False(Play.Active("stabilizer_upgrade_1"));
-		Assert.True(Clean());
+		Play.Clean();
 	}
 
 	[Fact]
