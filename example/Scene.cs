@@ -28,16 +28,27 @@ static class Scene
 		return go;
 	}
 
+	// A UI object: its transform is a RectTransform.
+	public static GameObject Ui(string name, Transform parent)
+	{
+		return Make(name, parent, null, typeof(RectTransform));
+	}
+
+	public static GameObject Pic(string name, Transform parent)
+	{
+		return Picture(name, parent).gameObject;
+	}
+
 	public static Text Label(string name, Transform parent, string text = "")
 	{
-		Text t = Make(name, parent, null, typeof(RectTransform)).AddComponent<Text>();
+		Text t = Ui(name, parent).AddComponent<Text>();
 		t.text = text;
 		return t;
 	}
 
 	public static Image Picture(string name, Transform parent)
 	{
-		return Make(name, parent, null, typeof(RectTransform)).AddComponent<Image>();
+		return Ui(name, parent).AddComponent<Image>();
 	}
 
 	public static AnimationClip Clip(string name, float length, bool loop = false)

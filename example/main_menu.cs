@@ -8,9 +8,7 @@ static class MainMenuScene
 {
 	public static void Build()
 	{
-		GameObject Rect(string n, Transform p) => Make(n, p, null, typeof(RectTransform));
-		GameObject Panel(string n, Transform p) => Rect(n, p).Off();
-		GameObject Pic(string n, Transform p) => Picture(n, p).gameObject;
+		GameObject Panel(string n, Transform p) => Ui(n, p).Off();
 		GameObject Btn(string n, Transform p) { GameObject b = Pic(n, p); b.AddComponent<Button>(); return b; }
 		Text Counter(string n, Transform p, string key) { Text t = Label(n, p, "0"); t.gameObject.AddComponent<show_values>().key = key; return t; }
 		AnimationCurve curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
@@ -38,7 +36,7 @@ static class MainMenuScene
 		mover.enabled = false;
 		mover.zooming_position = new Transform[4];
 		for (int i = 0; i < 4; i++) mover.zooming_position[i] = Make("cam_pos_" + i).At(i, 0, i - 10).transform;
-		Canvas canvas = Rect("Canvas", null).AddComponent<Canvas>();
+		Canvas canvas = Ui("Canvas", null).AddComponent<Canvas>();
 		canvas.renderMode = RenderMode.ScreenSpaceCamera;
 		Transform ui = canvas.transform;
 		Make("ads", null, "ads_obj", typeof(ads_calling));
@@ -47,15 +45,15 @@ static class MainMenuScene
 		// The menu and its panels
 		main_menu_1 m = Make("menu").AddComponent<main_menu_1>();
 		m.cam_obj = ui_cam;
-		m.banner_go = Rect("banner", ui);
+		m.banner_go = Ui("banner", ui);
 		m.music_game_object = Make("music", null, null, typeof(AudioSource));
 		m.music_game_object.GetComponent<AudioSource>().clip = Sound("menu_music", 60);
 		m.splash_image = Pic("splash_image", ui).Off();
 		m.Video_game_object = Panel("Video_game_object", ui);
 		m.close_btn_vid = Btn("close_btn_vid", m.Video_game_object.transform);
-		GameObject menu_panel = m.main_menu_panel = Rect("main_menu_panel", ui);
+		GameObject menu_panel = m.main_menu_panel = Ui("main_menu_panel", ui);
 		Counter("menu_coins", menu_panel.transform, "total_coins");
-		more_games mg = Rect("more_games", menu_panel.transform).AddComponent<more_games>();
+		more_games mg = Ui("more_games", menu_panel.transform).AddComponent<more_games>();
 		mg.games_panels = new[] { Pic("game_1", mg.transform), Pic("game_2", mg.transform), Pic("game_3", mg.transform) };
 		m.setting_menu_panel = Panel("setting_menu_panel", ui);
 		m.music_image = Picture("music_image", m.setting_menu_panel.transform);
@@ -84,9 +82,9 @@ static class MainMenuScene
 		level_selection_locking ll = levels.AddComponent<level_selection_locking>();
 		ll.unlocked_levels = new GameObject[21];
 		ll.locked_levels = new GameObject[21];
-		ScrollRectSnap_vertical snap = Rect("level_scroll", levels.transform).AddComponent<ScrollRectSnap_vertical>();
-		snap.panel = Rect("level_list", snap.transform).GetComponent<RectTransform>();
-		snap.center = Rect("level_center", snap.transform).GetComponent<RectTransform>();
+		ScrollRectSnap_vertical snap = Ui("level_scroll", levels.transform).AddComponent<ScrollRectSnap_vertical>();
+		snap.panel = Ui("level_list", snap.transform).GetComponent<RectTransform>();
+		snap.center = Ui("level_center", snap.transform).GetComponent<RectTransform>();
 		snap.bttn = new Button[20];
 		for (int i = 1; i <= 20; i++)
 		{
@@ -104,7 +102,7 @@ static class MainMenuScene
 		lt.objs = new[] { Btn("loading_next", load.transform) };
 
 		// Main-menu tutorial hints
-		tutorial_main_menu tut = Rect("tut_obj", ui).AddComponent<tutorial_main_menu>();
+		tutorial_main_menu tut = Ui("tut_obj", ui).AddComponent<tutorial_main_menu>();
 		GameObject Hint(string n) => Pic("tut_" + n, tut.transform).Off();
 		m.tut_obj = tut.gameObject;
 		tut.level_selection_panel = levels;
@@ -160,7 +158,7 @@ static class MainMenuScene
 			eq.equiped_btn_obj = Btn("equipped_" + n, g.transform);
 			eq.play_button = Btn("play_" + n, g.transform);
 			eq.store_tut_panel = tut.store_panel;
-			clip_size_controller cs = Rect("clip_level_" + n, g.transform).AddComponent<clip_size_controller>();
+			clip_size_controller cs = Ui("clip_level_" + n, g.transform).AddComponent<clip_size_controller>();
 			cs.weapon_number = n;
 			cs.upgrade_prices = prices;
 			cs.upgrade_btn = Btn("clip_level_upgrade_" + n, cs.transform);
@@ -181,7 +179,7 @@ static class MainMenuScene
 				bf.inventory_name = keys[c];
 				bf.weapon_number = n;
 				bf.bar_image = bf.GetComponent<Image>();
-				inventory inv = Rect(parts[c], u.transform).AddComponent<inventory>();
+				inventory inv = Ui(parts[c], u.transform).AddComponent<inventory>();
 				inv.inventory_name = keys[c];
 				inv.weapon_number = n;
 				inv.upgrade_prices = prices;
