@@ -60,6 +60,8 @@ public static class Game
 					return "nothing to aim with at " + w[1];
 				player.transform.LookAt(Host.Find(w[1]).transform.position);
 				return "";
+			case "drag":
+				return Drag(Host.Find(w[1]), float.Parse(w[2], CultureInfo.InvariantCulture), w[1]);
 			case "key":
 				Host.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), w[2] == "down");
 				return "";
@@ -96,8 +98,29 @@ public static class Game
 		else if (type == typeof(string))
 			value = arg;
 		else
-			value = Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+			try
+			{
+				value = Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+			}
+			catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException)
+			{
+				return "can't pass " + arg + " to " + method + " (" + type.Name + ")";
+			}
 		target.SendMessage(method, value);
+		return "";
+	}
+
+	// What the scroll view does with a finger's drag: its event trigger's StartDrag, the content (its first
+	// child) moved by dy for a frame, then EndDrag.
+	static string Drag(GameObject view, float dy, string name)
+	{
+		if (view == null)
+			return "no object " + name;
+		RectTransform content = (RectTransform)view.transform.GetChild(0);
+		view.SendMessage("StartDrag");
+		content.anchoredPosition = content.anchoredPosition + new Vector2(0, dy);
+		Host.RunFrames(1);
+		view.SendMessage("EndDrag");
 		return "";
 	}
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Level state on the ingamegui object. The counters start at 0 with each level; once
@@ -38,5 +39,13 @@ public class GameManager : MonoBehaviour {
 				PlayerPrefs.SetInt("levels_unlocked", level_no + 1);
 			}
 		}
+	}
+
+	// The HUD's menu button: back to the menu, which opens level selection.
+	public void menu_btn_pressed()
+	{
+		GameManager1.ingame = true;
+		GameManager1.make_weapon_selection = true;
+		SceneManager.LoadScene("main_menu");
 	}
 }

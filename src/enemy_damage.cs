@@ -133,6 +133,7 @@ public class enemy_damage : MonoBehaviour {
 		}
 		animator.SetBool ("Dead2", true);
 		GameManager.soldier_killed++;
+		GameObject.FindGameObjectWithTag ("ingamegui").GetComponent<InGameGUI> ().update_soldier_killed ();
 		if (GameObject.FindGameObjectWithTag ("interactive_sound") != null) {
 			GameObject.FindGameObjectWithTag ("interactive_sound").SendMessage ("play_enemy_hit_sound");
 		}

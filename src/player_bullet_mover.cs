@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The player's bullet: flies to target, then hands its damage to what it was fired at, from the
-/// part hit up to its root. A barrel or building it reaches goes off.
+/// part hit up to its root (a vehicle's own script takes it). A barrel or building it reaches goes off.
 /// </summary>
 public class player_bullet_mover : MonoBehaviour {
 
@@ -24,6 +24,7 @@ public class player_bullet_mover : MonoBehaviour {
 		{
 			on_barrel_explode barrel = hit_transform.GetComponentInParent<on_barrel_explode>();
 			humvee_controller humvee = hit_transform.GetComponentInParent<humvee_controller>();
+			heli_controller_1 heli = hit_transform.GetComponentInParent<heli_controller_1>();
 			if (barrel != null)
 			{
 				if (is_rocket)
@@ -34,6 +35,10 @@ public class player_bullet_mover : MonoBehaviour {
 			else if (humvee != null)
 			{
 				humvee.damage((int)damage_is);
+			}
+			else if (heli != null)
+			{
+				heli.damage_is((int)damage_is);
 			}
 			else
 			{

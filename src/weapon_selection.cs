@@ -121,9 +121,9 @@ public class weapon_selection : MonoBehaviour {
 	{//using game_data to store data so that golbal varibles are not used;
 		game_data.Instance.set_ist_weapon_no(current_weapon);
 		// The upgrade level keys read here must match the names the upgrade scripts write.
-		game_data.Instance.ist_clip_size = PlayerPrefs.GetInt("weapon_"+ current_weapon.ToString()+"_clipsize");
-		game_data.Instance.ist_damage = PlayerPrefs.GetInt("weapon_"+ current_weapon.ToString()+"_damage");
-		game_data.Instance.zoom = PlayerPrefs.GetInt("weapon_"+ current_weapon.ToString()+"_zoom");
+		game_data.Instance.ist_clip_size = PlayerPrefs.GetInt("weapon_"+ current_weapon.ToString()+"_clipsize", 1);
+		game_data.Instance.ist_damage = PlayerPrefs.GetInt("weapon_"+ current_weapon.ToString()+"_damage", 1);
+		game_data.Instance.zoom = PlayerPrefs.GetInt("weapon_"+ current_weapon.ToString()+"_zoom", 1);
 	
 	}
 

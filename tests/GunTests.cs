@@ -155,7 +155,7 @@ public class GunTests
 		InGameGUI gui = Play.Get<InGameGUI>("ingamegui");
 		Assert.Equal(("1", "1", "0", "1"), (Text("air_strike_text"), Text("medic_text"), Text("shield_text"), Text("rocket_text")));
 		string time = Text("time_text");
-		Play.Do("aim paratrooper", "press gun_1 Shoot", "frames 30");
+		Play.Do("aim tower_soldier_1_head", "press gun_1 Shoot", "frames 30");
 		Assert.Equal("1", Text("soldier_killed_text"));
 		Assert.Equal(int.Parse(time) - 1, int.Parse(Text("time_text")));
 		Assert.Equal(UIMode.Game, gui.Mode);

@@ -144,9 +144,8 @@ public class LevelTests
 		Assert.Equal("victory", Get<AudioSource>("interactive_sound").played.Last().name);
 		Assert.Equal(2, PlayerPrefs.GetInt("levels_unlocked"));
 		Play.Clean();
-		Load("main_menu");
-		Do("press menu mission_btn_pressed 0");
-		Assert.True(Active("level_2"));
+		Do("press ingamegui menu_btn_pressed", "frames 1");
+		Assert.True(Active("level_selection_panel") && Active("level_2"));
 		Assert.False(Active("level_2_locked") || Active("level_3"));
 	}
 

@@ -194,7 +194,7 @@ public class MenuTests
 		Assert.False(Play.Active("tut_obj"));
 		Play.Clean();
 
-		// Back from a game (nothing in src/ sets this flag yet) level selection opens with level two's hint.
+		// Back from a game (the flag the level's menu button sets) level selection opens with level two's hint.
 		Play.Launch(false);
 		GameManager1.make_weapon_selection = true;
 		Play.Do("frames 1");
@@ -236,10 +236,9 @@ public class MenuTests
 		list.anchoredPosition = new Vector2(0, -100);
 		Play.Do("frames 1");
 		Assert.Equal(-50f, list.anchoredPosition.y, 3);
-		list.anchoredPosition = new Vector2(0, 3000);
-		Play.Do("press level_scroll StartDrag", "frames 3");
+		Play.Do("drag level_scroll 3050");
 		Assert.Equal(3000f, list.anchoredPosition.y);
-		Play.Do("press level_scroll EndDrag", "frames 30");
+		Play.Do("frames 30");
 		Assert.Equal(2280f, list.anchoredPosition.y, 1);
 		list.anchoredPosition = new Vector2(0, 500);
 		Play.Do("frames 3");

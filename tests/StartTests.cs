@@ -16,6 +16,7 @@ public class StartTests
 		Assert.Equal(1, PlayerPrefs.GetInt("medic_pack_count"));
 		Assert.Equal(1, PlayerPrefs.GetInt("levels_unlocked"));
 		Assert.False(Play.Active("close_btn_vid"));
+		Assert.Equal("can't pass 1 to music_clicked_plus (Image)", Game.Run("press menu music_clicked_plus 1"));
 
 		Play.Do("frames 44");
 		Assert.True(Play.Active("splash_image"));

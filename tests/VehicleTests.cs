@@ -123,6 +123,37 @@ public class VehicleTests
 	}
 
 	[Fact]
+	public void shots_on_a_helicopter_wear_its_body_down_to_its_death_steps()
+	{
+		Spot2();
+		heli_controller_1 heli = Play.Get<heli_controller_1>("heli_body");
+		Play.Do("aim heli_body", "press gun_1 Shoot", "frames 100");
+		Assert.Equal(899, heli.total_health);
+		for (int i = 0; i < 9; i++)
+			Play.Do("aim heli_body", "press gun_1 Shoot", "frames 100");
+		Assert.Null(F("helicopter(Clone)"));
+		Assert.Equal(1, GameManager.heli_destroyed);
+		Assert.Contains("building_blast", Played("interactive_sound"));
+		Play.Clean();
+	}
+
+	// Level 4's third wave takes the walk from spot_3 to the tank point.
+	[Fact]
+	public void on_level_4_the_third_wave_walks_the_player_to_the_tank()
+	{
+		Spot2();
+		Play.Do("press store_item_controller bombard_enemies", "frames 300");
+		Until(() => Play.Active("first_person"));
+		Play.Do("frames 100");
+		foreach (string t in new[] { "w2_s1_head", "w2_s2_head", "w2_s3_head", "parked_heli" })
+			Play.Do("aim " + t, "press gun_1 Shoot", "frames 100");
+		Assert.True(Play.Active("wave_3"));
+		Until(() => Play.Active("tank"));
+		Assert.True(player_switcher.tank_action_started && Play.Active("tank_fire_btn"));
+		Play.Clean();
+	}
+
+	[Fact]
 	public void store_items_come_from_prefs_show_on_the_hud_and_are_spent_once()
 	{
 		Spot1(1);

@@ -40,19 +40,27 @@ public class WeaponTests
 	}
 
 	[Fact]
-	public void a_weapon_shows_locked_until_unlocked_and_a_new_install_hands_level_0_on_the_first_opening()
+	public void a_weapon_shows_locked_until_unlocked()
 	{
 		Play.Launch();
 		Play.Do("frames 1", "press menu open_weapon_selection");
-		// The panel reads the levels before its bars seed them to 1 (children wake after its OnEnable).
-		Assert.Equal(0, game_data.Instance.ist_clip_size);
 		PlayerPrefs.SetInt("weapons_unlocked_2", 0);
 		Play.Do("press Weapon_Selection next_weapon_btn_click");
 		Assert.True(Play.Active("locked_2"));
 		Assert.False(Play.Active("unlocked_2"));
 		Play.Do("press Weapon_Selection back_pressed", "press menu open_weapon_selection");
-		Assert.Equal(1, game_data.Instance.ist_clip_size);
 		Assert.True(Play.Active("unlocked_2"));
+	}
+
+	// The panel reads the levels before its bars seed them (children wake after its OnEnable): unstored is level 1.
+	[Fact]
+	public void a_new_install_that_looks_at_the_weapons_first_still_loads_the_sniper_and_kills()
+	{
+		Play.Launch();
+		Play.Do("frames 1", "press menu open_weapon_selection", "press Weapon_Selection back_pressed", "press menu mission_btn_pressed 0",
+			"press menu level_btn_pressed 1", "frames 240", "aim tower_soldier_1_head", "press gun_1 Shoot", "frames 100");
+		Assert.True(Play.Get<enemy_damage>("tower_soldier_1(Clone)").is_dead);
+		Play.Clean();
 	}
 
 	[Fact]
