@@ -150,6 +150,13 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void the_last_level_the_menu_offers_loads_its_waves_and_vehicles()
+	{
+		Level(20);
+		Play.Clean();
+	}
+
+	[Fact]
 	public void the_tank_point_puts_the_player_in_the_tank_for_good_and_a_later_wave_drives_it()
 	{
 		Spot();
