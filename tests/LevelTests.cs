@@ -124,7 +124,9 @@ public class LevelTests
 	[Fact]
 	public void killing_the_last_wave_plays_the_win_and_opens_level_2()
 	{
-		Spot();
+		Launch();
+		Do("frames 1", "press menu level_btn_pressed 1", "frames 40");
+		Until("first_person");
 		Do("frames 30");
 		Shoot("tower_soldier_1_head", "tower_soldier_2_head", "paratrooper");
 		Until("first_person", false);
@@ -145,7 +147,7 @@ public class LevelTests
 		Assert.Equal(2, PlayerPrefs.GetInt("levels_unlocked"));
 		Play.Clean();
 		Do("press ingamegui menu_btn_pressed", "frames 1");
-		Assert.True(Active("level_selection_panel") && Active("level_2"));
+		Assert.True(Active("level_selection_panel") && Active("level_2") && Active("tut_level_two"));
 		Assert.False(Active("level_2_locked") || Active("level_3"));
 	}
 
