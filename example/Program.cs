@@ -102,7 +102,7 @@ public static class Game
 			{
 				value = Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
 			}
-			catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException)
+			catch (Exception)
 			{
 				return "can't pass " + arg + " to " + method + " (" + type.Name + ")";
 			}
