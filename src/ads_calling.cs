@@ -9,6 +9,8 @@ public class ads_calling : MonoBehaviour {
 	public string reward_placement = "rewardedVideo";
 	public string remove_ads_product = "remove_ads";
 
+	GameObject reward_receiver;
+
 	public bool is_reward_avail()
 	{
 		return Advertisement.IsReady(reward_placement);
@@ -19,12 +21,16 @@ public class ads_calling : MonoBehaviour {
 	/// </summary>
 	public void show_reward(GameObject receiver)
 	{
+		reward_receiver = receiver;
 		ShowOptions options = new ShowOptions();
-		options.resultCallback = result => {
-			if (result == ShowResult.Finished)
-				receiver.SendMessage("give_the_coins");
-		};
+		options.resultCallback = reward_result;
 		Advertisement.Show(reward_placement, options);
+	}
+
+	void reward_result(ShowResult result)
+	{
+		if (result == ShowResult.Finished)
+			reward_receiver.SendMessage("give_the_coins");
 	}
 
 	public void start_ad_dev()
@@ -35,9 +41,12 @@ public class ads_calling : MonoBehaviour {
 
 	public void buy_remove_ads()
 	{
-		Billing.Purchase(remove_ads_product, paid => {
-			if (paid)
-				PlayerPrefs.SetInt(remove_ads_product, 1);
-		});
+		Billing.Purchase(remove_ads_product, remove_ads_result);
+	}
+
+	void remove_ads_result(bool paid)
+	{
+		if (paid)
+			PlayerPrefs.SetInt(remove_ads_product, 1);
 	}
 }

@@ -8,7 +8,6 @@ public class bullet_manager : Singleton<bullet_manager> {
 	public static bullet_manager Instance
 	{
 		get { return Singleton<bullet_manager>.mInstance as bullet_manager; }
-		set { Singleton<bullet_manager>.mInstance = value; }
 	}
 
 	public bool should_golden_bullet()

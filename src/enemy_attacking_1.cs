@@ -13,7 +13,6 @@ public class enemy_attacking_1 : MonoBehaviour {
 	position_distributor attack_pos_distributor;
 	Transform target_transform;
 	int attack_pos_number = -1;
-	int my_spawn_id_is = -1;
 	bool is_running;
 	bool hit_playing;
 	bool golden_bullet_start;
@@ -67,7 +66,6 @@ public class enemy_attacking_1 : MonoBehaviour {
 
 	public void my_spawn_id(int id)
 	{
-		my_spawn_id_is = id;
 	}
 
 	/// <summary>

@@ -19,11 +19,38 @@ public class interactive_sound : MonoBehaviour {
 		GetComponent<AudioSource>().PlayOneShot(clip);
 	}
 
-	public void play_head_shot() { play(head_shot); }
-	public void play_victory_sound() { play(victory); }
-	public void play_enemy_hit_sound() { play(enemy_hit); }
-	public void play_fire_sound() { play(fire); }
-	public void play_request_air_support() { play(request_air_support); }
-	public void building_blast_sound() { play(building_blast); }
-	public void barrel_shot_sound() { play(barrel_shot); }
+	public void play_head_shot()
+	{
+		play(head_shot);
+	}
+
+	public void play_victory_sound()
+	{
+		play(victory);
+	}
+
+	public void play_enemy_hit_sound()
+	{
+		play(enemy_hit);
+	}
+
+	public void play_fire_sound()
+	{
+		play(fire);
+	}
+
+	public void play_request_air_support()
+	{
+		play(request_air_support);
+	}
+
+	public void building_blast_sound()
+	{
+		play(building_blast);
+	}
+
+	public void barrel_shot_sound()
+	{
+		play(barrel_shot);
+	}
 }

@@ -31,7 +31,6 @@ public class player_health : MonoBehaviour {
 
 	void show()
 	{
-		if (health_bar != null)
-			health_bar.fillAmount = health / max_health;
+		health_bar.fillAmount = health / max_health;
 	}
 }
