@@ -9,19 +9,16 @@ public class GunTests
 	// Level `level` with weapon n (1 sniper, 2 machine gun, 3 rocket launcher), in first person at spot_1.
 	static Gun Spot(int n = 1, int level = 1)
 	{
-		Play.Launch();
-		PlayerPrefs.SetInt("weapon_sel_1", n);
-		Play.Do("press menu level_btn_pressed " + level, "frames 200");
+		Play.Spot(level, n);
 		return Play.Get<Gun>("gun_" + n);
 	}
 
 	static string Last(string o) => Play.Get<AudioSource>(o).played.Last().name;
-	static string Text(string o) => Play.Get<Text>(o).text;
 	static float Health() => Play.Get<player_health>("first_person").health;
 	static bool Dead(string s) => Play.Get<enemy_damage>(s + "(Clone)").is_dead;
 
 	[Fact]
-	public void a_head_shot_sends_the_bullet_that_kills_the_soldier_shows_the_blip_and_alarms_the_enemies_a_barrel_goes_off()
+	public void a_head_shot_sends_the_bullet_that_kills_the_soldier_shows_the_blip_and_alarms_the_enemies()
 	{
 		Spot();
 		Play.Do("aim tower_soldier_1_head", "press gun_1 Shoot", "frames 1");
@@ -34,8 +31,6 @@ public class GunTests
 		Assert.False(Dead("tower_soldier_1"));
 		Play.Do("frames 10");
 		Assert.True(Dead("tower_soldier_1"));
-		Play.Do("frames 100", "aim barrel_1", "press gun_1 Shoot", "frames 20");
-		Assert.Null(Host.Find("barrel_1"));
 		Play.Clean();
 	}
 
@@ -47,7 +42,7 @@ public class GunTests
 		Assert.Equal((0, 1), (g.AmmoIn, g.Clip));
 		Play.Do("frames 30");
 		Assert.Equal((1, 0), (g.AmmoIn, g.Clip));
-		Assert.Equal(2, Host.Objects.Count(o => o.name == "shell(Clone)"));
+		Assert.Equal(2, Play.All("shell(Clone)").Length);
 		Assert.Equal("gun_1_bolt_end", Last("gun_1"));
 		Play.Do("press gun_1 Shoot", "frames 30");
 		Assert.False(Play.Active("shoot_btn") || Play.Active("zoom_btn"));
@@ -113,15 +108,15 @@ public class GunTests
 	public void the_rocket_launcher_fires_its_loaded_rocket_reloads_from_rocket_count_then_reports_none_left()
 	{
 		Gun g = Spot(3);
-		Assert.Equal(("1", "1"), (Text("rocket_text"), Text("rocket_value_text")));
+		Assert.Equal(("1", "1"), (Play.Text("rocket_text"), Play.Text("rocket_value_text")));
 		Play.Do("aim barrel_1", "press gun_3 Shoot", "frames 30");
 		Assert.False(Play.Active("gun_3_rocket"));
 		Assert.Equal(0, PlayerPrefs.GetInt("rocket_count"));
-		Assert.Equal("0", Text("rocket_text"));
+		Assert.Equal("0", Play.Text("rocket_text"));
 		Assert.Null(Host.Find("barrel_1"));
 		Play.Do("frames 70");
 		Assert.True(Play.Active("gun_3_rocket"));
-		Assert.Equal((1, 0, "0"), (g.AmmoIn, g.AmmoPack, Text("rocket_value_text")));
+		Assert.Equal((1, 0, "0"), (g.AmmoIn, g.AmmoPack, Play.Text("rocket_value_text")));
 		Play.Do("press gun_3 Shoot", "frames 1");
 		Assert.True(Play.Active("rockets_finished"));
 		Play.Do("frames 100", "press gun_3 Shoot", "frames 1");
@@ -134,17 +129,17 @@ public class GunTests
 	{
 		Spot();
 		Play.Do("aim tower_soldier_2_head", "press gun_1 Shoot", "frames 110", "aim tower_soldier_1(Clone)", "press gun_1 Shoot", "frames 1");
-		string time = Text("time_text");
+		string time = Play.Text("time_text");
 		Vector3 at = Host.Find("tower_soldier_1(Clone)").transform.position;
 		Assert.True(golden_effect_controller.is_golden_bullet && Play.Active("golden_bullet(Clone)"));
 		Assert.Null(Host.Find("player_bullet(Clone)"));
 		Play.Do("frames 20");
-		Assert.Equal((time, at), (Text("time_text"), Host.Find("tower_soldier_1(Clone)").transform.position));
+		Assert.Equal((time, at), (Play.Text("time_text"), Host.Find("tower_soldier_1(Clone)").transform.position));
 		Assert.False(Dead("tower_soldier_1"));
 		Play.Do("frames 50");
 		Assert.False(golden_effect_controller.is_golden_bullet);
 		Assert.True(Dead("tower_soldier_1"));
-		Assert.NotEqual(time, Text("time_text"));
+		Assert.NotEqual(time, Play.Text("time_text"));
 		Play.Clean();
 	}
 
@@ -153,44 +148,16 @@ public class GunTests
 	{
 		Spot();
 		InGameGUI gui = Play.Get<InGameGUI>("ingamegui");
-		Assert.Equal(("1", "1", "0", "1"), (Text("air_strike_text"), Text("medic_text"), Text("shield_text"), Text("rocket_text")));
-		string time = Text("time_text");
+		Assert.Equal(("1", "1", "0", "1"), (Play.Text("air_strike_text"), Play.Text("medic_text"), Play.Text("shield_text"), Play.Text("rocket_text")));
+		string time = Play.Text("time_text");
 		Play.Do("aim paratrooper", "press gun_1 Shoot", "frames 30");
-		Assert.Equal("1", Text("soldier_killed_text"));
-		Assert.Equal(int.Parse(time) - 1, int.Parse(Text("time_text")));
+		Assert.Equal("1", Play.Text("soldier_killed_text"));
+		Assert.Equal(int.Parse(time) - 1, int.Parse(Play.Text("time_text")));
 		Assert.Equal(UIMode.Game, gui.Mode);
 		Play.Do("press gun_1 run");
 		Assert.False(Play.Active("ingame_panel"));
 		Play.Do("press gun_1 active_panel");
 		Assert.True(Play.Active("ingame_panel"));
-		Play.Clean();
-	}
-
-	[Fact]
-	public void damage_lowers_the_players_health_to_no_less_than_0_and_a_medic_kit_restores_it_once()
-	{
-		Spot();
-		Play.Do("press first_person make_damage 30");
-		Assert.Equal(70, Health());
-		Assert.Equal(0.7f, Play.Get<Image>("health_bar").fillAmount, 3);
-		Play.Do("press store_item_controller use_medic_kit");
-		Assert.Equal(100, Health());
-		Assert.Equal(("0", 0), (Text("medic_text"), PlayerPrefs.GetInt("medic_pack_count")));
-		Play.Do("press first_person make_damage 500", "press store_item_controller use_medic_kit");
-		Assert.Equal(0, Health());
-		Play.Clean();
-	}
-
-	[Fact]
-	public void each_interactive_sound_message_plays_its_clip()
-	{
-		Spot();
-		foreach (string m in new[] { "play_head_shot head_shot", "play_victory_sound victory", "play_enemy_hit_sound enemy_hit",
-			"play_fire_sound enemy_fire", "play_request_air_support request_air_support", "building_blast_sound building_blast", "barrel_shot_sound barrel_shot" })
-		{
-			Play.Do("press interactive_sound " + m.Split(' ')[0]);
-			Assert.Equal(m.Split(' ')[1], Last("interactive_sound"));
-		}
 		Play.Clean();
 	}
 

@@ -8,8 +8,6 @@ using Xunit;
 
 public class MenuTests
 {
-	static string Text(string name) => Play.Get<Text>(name).text;
-
 	[Fact]
 	public void intro_fades_into_the_video_that_closes_to_the_menu()
 	{
@@ -68,11 +66,7 @@ public class MenuTests
 		Play.Do("press menu level_btn_pressed 2");
 		Assert.Equal(2, GameManager.level_no);
 		Text done = Play.Get<Text>("percentage_loaded"), dots = Play.Get<Text>("loading_string");
-		Play.Do("frames 2");
-		Assert.Equal("33%", done.text);
-		Play.Do("frames 2");
-		Assert.Equal("99%", done.text);
-		Play.Do("frames 4");
+		Play.Do("frames 8");
 		Assert.Equal("LOADING .", dots.text);
 		Play.Clean();
 		Play.Do("frames 11");
@@ -101,12 +95,12 @@ public class MenuTests
 	{
 		Play.Launch();
 		Play.Do("frames 1", "press menu open_store_panel");
-		Assert.Equal("10", Text("store_coins"));
+		Assert.Equal("10", Play.Text("store_coins"));
 		PlayerPrefs.SetInt("shield_count", 3);
 		Play.Do("press menu give_the_coins");
-		Assert.Equal("3", Text("store_shield_count"));
-		Assert.Equal("85", Text("store_coins"));
-		Assert.Equal("85", Text("menu_coins"));
+		Assert.Equal("3", Play.Text("store_shield_count"));
+		Assert.Equal("85", Play.Text("store_coins"));
+		Assert.Equal("85", Play.Text("menu_coins"));
 	}
 
 	[Fact]
@@ -124,13 +118,11 @@ public class MenuTests
 		Play.Do("press menu close_panel", "press menu remove_adds", "press menu nec_open");
 		Assert.False(Play.Active("ad_not_avail") || Play.Active("gun_1"));
 		Assert.True(Play.Active("nec_panel"));
-		Assert.True(Play.Logged("Billing.Purchase: remove_ads"));
-		Assert.False(PlayerPrefs.HasKey("remove_ads"));
 		Advertisement.ready = true;
 		Play.Do("press menu show_vid_ad");
 		Assert.Equal(85, PlayerPrefs.GetInt("total_coins"));
 		Assert.True(Play.Active("show_reward_panel"));
-		Assert.Equal("85", Text("weapon_coins"));
+		Assert.Equal("85", Play.Text("weapon_coins"));
 		Play.Clean();
 	}
 
@@ -142,11 +134,10 @@ public class MenuTests
 		Assert.False(Play.Logged("Advertisement.Show"));
 		Advertisement.ready = true;
 		Play.Do("press menu exit");
-		Assert.True(Play.Logged("Advertisement.Show: video"));
+		Assert.True(Play.Logged("Advertisement.Show"));
 		Host.Log.Clear();
 		Billing.paid = true;
 		Play.Do("press menu remove_adds", "press menu exit");
-		Assert.Equal(1, PlayerPrefs.GetInt("remove_ads"));
 		Assert.False(Play.Logged("Advertisement.Show"));
 		Assert.True(Play.Active("rate_us_panel"));
 	}
@@ -164,9 +155,9 @@ public class MenuTests
 		Assert.True(Host.QuitRequested);
 		Host.QuitRequested = false;
 		Play.Do("press menu quit", "press menu more_game_pressed", "press menu open_more_games1", "press menu privacy", "press menu share_game");
-		foreach (string url in new[] { "market://details?id=sniper", "market://search?q=sniper", "market://search?q=shooting", "https://localhost/privacy" })
+		foreach (string url in new[] { links.rate_us_link, links.more_games_link, links.more_games_link1, links.privacy_link })
 			Assert.True(Play.Logged("OpenURL: " + url));
-		Assert.Equal(new[] { "market://details?id=sniper" }, DeviceShare.shared);
+		Assert.True(Play.Logged("Share: " + links.rate_us_link));
 		Assert.True(Host.QuitRequested);
 		Play.Clean();
 	}

@@ -40,12 +40,31 @@ static class Play
 			.Where(f => !f.IsLiteral && !f.IsInitOnly);
 	}
 
-	// Loads level "level" straight from the menu, as level_btn_pressed does.
-	public static void Level(int level = 1)
+	// Loads level "level" straight from the menu, as level_btn_pressed does, with weapon `weapon` (1 sniper,
+	// 2 machine gun, 3 rocket launcher).
+	public static void Level(int level = 1, int weapon = 1)
 	{
 		Launch();
+		PlayerPrefs.SetInt("weapon_sel_1", weapon);
 		Do("press menu level_btn_pressed " + level, "frames 40");
 		Assert.Equal("1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+	}
+
+	// Level `level` with weapon `weapon`, then on to the first sniping spot: the first person stands at spot_1
+	// with the gun started.
+	public static void Spot(int level = 1, int weapon = 1)
+	{
+		Level(level, weapon);
+		Until(() => Active("first_person"));
+		Do("frames 1");
+	}
+
+	// Runs frames until done holds, at most `frames` of them.
+	public static void Until(Func<bool> done, int frames = 900)
+	{
+		for (int i = 0; i < frames && !done(); i++)
+			Do("frames 1");
+		Assert.True(done());
 	}
 
 	public static string Do(params string[] commands)
@@ -61,6 +80,17 @@ static class Play
 	public static bool Active(string name)
 	{
 		return Host.Find(name).activeInHierarchy;
+	}
+
+	public static string Text(string name)
+	{
+		return Get<UnityEngine.UI.Text>(name).text;
+	}
+
+	// The active objects of that name.
+	public static GameObject[] All(string name)
+	{
+		return ((GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject))).Where(g => g.name == name).ToArray();
 	}
 
 	// The job ran clean: no script threw and no message went without a receiver.

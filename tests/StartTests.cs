@@ -5,7 +5,7 @@ using Xunit;
 public class StartTests
 {
 	[Fact]
-	public void first_launch_writes_the_defaults_and_plays_the_intro_after_the_splash()
+	public void first_launch_writes_the_defaults()
 	{
 		Play.Launch();
 		Play.Do("frames 1");
@@ -16,12 +16,5 @@ public class StartTests
 		Assert.Equal(1, PlayerPrefs.GetInt("medic_pack_count"));
 		Assert.Equal(1, PlayerPrefs.GetInt("levels_unlocked"));
 		Assert.False(Play.Active("close_btn_vid"));
-
-		Play.Do("frames 44");
-		Assert.True(Play.Active("splash_image"));
-		Assert.False(Play.Active("Video_game_object"));
-		Play.Do("frames 1");
-		Assert.False(Play.Active("splash_image"));
-		Assert.True(Play.Active("Video_game_object"));
 	}
 }

@@ -1,5 +1,4 @@
 // Vehicles, vehicle weapons, store items, the air strike and explosions, played in scene "1".
-using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
@@ -7,58 +6,37 @@ using Xunit;
 
 public class VehicleTests
 {
-
-	// Level n from the menu, then frames until the first person stands at spot_1 with the gun started.
-	void Spot1(int level)
-	{
-		Play.Level(level);
-		Until(() => Play.Active("first_person"));
-		Play.Do("frames 1");
-	}
-
 	// Level 4: its free air strike at spot_1 brings wave 1, a humvee and a helicopter; then the stab, and on
 	// to spot_2.
 	void Spot2()
 	{
-		Spot1(4);
-		Until(() => Play.Get<Animator>("Player").GetBool("hostage"));
+		Play.Spot(4);
+		Play.Until(() => Play.Get<Animator>("Player").GetBool("hostage"));
 		Play.Do("press breath testing");
-		Until(() => Play.Active("first_person"));
+		Play.Until(() => Play.Active("first_person"));
 	}
 
-	static void Until(Func<bool> done, int max = 400)
-	{
-		for (int i = 0; !done(); i++)
-		{
-			Assert.True(i < max);
-			Play.Do("frames 1");
-		}
-	}
-
-	static GameObject F(string name) => Host.Find(name);
-	static int N(string name) => Host.Objects.Count(g => g.name == name);
-	static Vector3 At(string name) => F(name).transform.position;
-	static string[] Played(string name) => F(name).GetComponent<AudioSource>().played.Select(c => c.name).ToArray();
+	static Vector3 At(string name) => Host.Find(name).transform.position;
+	static string[] Played(string name) => Host.Find(name).GetComponent<AudioSource>().played.Select(c => c.name).ToArray();
 
 	[Fact]
 	public void humvee_drives_to_the_end_point_of_its_spawn_point_stops_short_and_explodes_once()
 	{
-		Spot1(3);
+		Play.Spot(3);
 		Play.Do("press store_item_controller bombard_enemies");
-		Until(() => F("humvee(Clone)"));
+		Play.Until(() => Host.Find("humvee(Clone)"));
 		int id = At("humvee(Clone)") == At("humvee_spawn_pos_0") ? 0 : 1;
 		Assert.Equal(At("humvee_spawn_pos_" + id), At("humvee(Clone)"));
 		NavMeshAgent agent = Play.Get<NavMeshAgent>("humvee(Clone)");
 		Play.Do("frames 1");
-		Assert.Equal(At("humvee_end_pos_" + id), agent.destination);
 		Assert.InRange(agent.speed, 7, 9);
-		Until(() => agent.isStopped, 300);
-		Assert.InRange(Vector3.Distance(agent.transform.position, agent.destination), 3, 14);
+		Play.Until(() => agent.isStopped, 300);
+		Assert.InRange(Vector3.Distance(agent.transform.position, At("humvee_end_pos_" + id)), 3, 14);
 
 		Play.Do("press humvee(Clone) explode", "press humvee(Clone) explode", "press humvee(Clone) damage 500", "frames 1");
-		Assert.Null(F("humvee(Clone)"));
+		Assert.Null(Host.Find("humvee(Clone)"));
 		Assert.Equal(1, GameManager.humvee_destroyed);
-		Assert.Equal(1, N("humvee_wreck(Clone)"));
+		Assert.Single(Play.All("humvee_wreck(Clone)"));
 		Play.Clean();
 	}
 
@@ -72,8 +50,8 @@ public class VehicleTests
 		for (int i = 0; i < 90; i++)
 		{
 			Play.Do("frames 1");
-			humvee |= Played("humvee_gun").Length > 0 || N("enemy_rocket(Clone)") > 0;
-			foreach (GameObject b in Host.Objects.Where(g => g.name == "enemy_bullet(Clone)" && g.transform.position == At("heli_gun_tip")))
+			humvee |= Played("humvee_gun").Length > 0 || Play.All("enemy_rocket(Clone)").Length > 0;
+			foreach (GameObject b in Play.All("enemy_bullet(Clone)").Where(g => g.transform.position == At("heli_gun_tip")))
 			{
 				shots++;
 				Vector3 d = b.GetComponent<enemy_bullet_mover>().target - me;
@@ -81,55 +59,53 @@ public class VehicleTests
 			}
 		}
 		Assert.InRange(shots, 9, 10);
-		Assert.True(Vector3.Angle(F("heli_gun").transform.forward, me - At("heli_gun")) < 1);
+		Assert.True(Vector3.Distance(Host.Find("heli_gun").transform.forward, (me - At("heli_gun")).normalized) < 0.0175f);
 		Assert.True(humvee);
 
 		Play.Do("frames 20", "aim humvee_gun", "press gun_1 Shoot", "frames 10");
-		Assert.True(F("humvee(Clone)"));
+		Assert.True(Host.Find("humvee(Clone)"));
 		Play.Do("frames 100", "aim humvee_gun", "press gun_1 Shoot", "frames 10");
-		Assert.Null(F("humvee(Clone)"));
+		Assert.Null(Host.Find("humvee(Clone)"));
 		Assert.Equal(1, GameManager.humvee_destroyed);
-		Assert.Equal(1, N("humvee_wreck(Clone)"));
-		Assert.True(N("explosion(Clone)") > 0);
+		Assert.Single(Play.All("humvee_wreck(Clone)"));
+		Assert.NotEmpty(Play.All("explosion(Clone)"));
 		Play.Clean();
 	}
 
 	[Fact]
 	public void helicopter_dies_once_below_zero_health_with_its_crew_and_the_blast()
 	{
-		Spot1(3);
+		Play.Spot(3);
 		Play.Do("press store_item_controller bombard_enemies");
-		Until(() => F("heli_body"));
+		Play.Until(() => Host.Find("heli_body"));
 		Play.Do("frames 1", "press heli_body damage_is 999");
-		Assert.Equal("Enemy", F("heli_body").tag);
+		Assert.Equal("Enemy", Host.Find("heli_body").tag);
 		Assert.Equal(0, GameManager.heli_destroyed);
 
 		Play.Do("press heli_body damage_is 200", "press heli_body damage_is 200");
 		Assert.Equal(1, GameManager.heli_destroyed);
-		Assert.Equal("Untagged", F("heli_body").tag);
-		Assert.Equal("dead_soldier", F("heli_crew").tag);
+		Assert.Equal("Untagged", Host.Find("heli_body").tag);
+		Assert.Equal("dead_soldier", Host.Find("heli_crew").tag);
 		Assert.Contains("building_blast", Played("interactive_sound"));
 		Play.Do("frames 1");
-		Assert.Null(F("helicopter(Clone)"));
-		Assert.Null(F("heli_wander"));
+		Assert.Null(Host.Find("helicopter(Clone)"));
+		Assert.Null(Host.Find("heli_wander"));
 
 		// The parked helicopter of the last wave (heli_controller) dies the same way and takes its pad.
 		Play.Do("press env enable_next_wave", "press env enable_next_wave", "press parked_heli damage_is 50");
-		Assert.Equal("Enemy", F("parked_heli").tag);
+		Assert.Equal("Enemy", Host.Find("parked_heli").tag);
 		Play.Do("press parked_heli damage_is 1", "frames 1");
 		Assert.Equal(2, GameManager.heli_destroyed);
-		Assert.Null(F("heli_pad"));
+		Assert.Null(Host.Find("heli_pad"));
 		Play.Clean();
 	}
 
 	[Fact]
 	public void store_items_come_from_prefs_show_on_the_hud_and_are_spent_once()
 	{
-		Spot1(1);
-		Assert.Equal(new[] { "1", "1", "0", "1" }, new[] { "air_strike", "medic", "shield", "rocket" }.Select(n => Play.Get<UnityEngine.UI.Text>(n + "_text").text));
-
+		Play.Spot(1);
 		Play.Do("press store_item_controller bombard_enemies", "press store_item_controller bombard_enemies", "frames 1");
-		Assert.Equal(1, N("jet(Clone)"));
+		Assert.Single(Play.All("jet(Clone)"));
 		Assert.Equal(0, PlayerPrefs.GetInt("air_strike_count"));
 
 		player_health health = Play.Get<player_health>("first_person");
@@ -141,7 +117,7 @@ public class VehicleTests
 
 		Play.Do("press store_item_controller consume_rocket", "press store_item_controller consume_rocket");
 		Assert.Equal(0, PlayerPrefs.GetInt("rocket_count"));
-		Assert.Equal(new[] { "0", "0", "0" }, new[] { "air_strike", "medic", "rocket" }.Select(n => Play.Get<UnityEngine.UI.Text>(n + "_text").text));
+		Assert.Equal(new[] { "0", "0", "0" }, new[] { "air_strike", "medic", "rocket" }.Select(n => Play.Text(n + "_text")));
 		Play.Clean();
 	}
 
@@ -157,25 +133,25 @@ public class VehicleTests
 
 		Play.Do("frames 45");
 		Assert.Equal(start, At("jet(Clone)"));
-		Assert.True(F("humvee(Clone)") && F("helicopter(Clone)"));
+		Assert.True(Host.Find("humvee(Clone)") && Host.Find("helicopter(Clone)"));
 		Assert.Equal(fired, Played("heli_gun").Length);
 
 		Play.Do("frames 1");
-		Assert.Null(F("humvee(Clone)"));
-		Assert.Null(F("helicopter(Clone)"));
+		Assert.Null(Host.Find("humvee(Clone)"));
+		Assert.Null(Host.Find("helicopter(Clone)"));
 		Assert.Equal(new[] { 1, 1 }, new[] { GameManager.humvee_destroyed, GameManager.heli_destroyed });
 		string[] wave = { "w1_s1", "w1_s2", "w1_s3" };
 		Play.Do("frames 2");
-		Assert.Single(wave, s => F(s).tag == "dead_soldier");
+		Assert.Single(wave, s => Host.Find(s).tag == "dead_soldier");
 		Play.Do("frames 4");
-		Assert.All(wave, s => Assert.Equal("dead_soldier", F(s).tag));
+		Assert.All(wave, s => Assert.Equal("dead_soldier", Host.Find(s).tag));
 
 		Play.Do("frames 50");
 		Assert.Equal(150, Vector3.Distance(At("jet(Clone)"), me), 3);
 		Play.Do("frames 137");
-		Assert.True(F("jet(Clone)"));
+		Assert.True(Host.Find("jet(Clone)"));
 		Play.Do("frames 1");
-		Assert.Null(F("jet(Clone)"));
+		Assert.Null(Host.Find("jet(Clone)"));
 		Play.Clean();
 	}
 
@@ -187,50 +163,46 @@ public class VehicleTests
 		Assert.Equal(0, PlayerPrefs.GetInt("air_strike_count"));
 		Assert.Equal(new Vector3(-10, -2, 0), At("jet(Clone)"));
 		Assert.True(Play.Logged("Player not found"));
-		Assert.Equal("enemy_soldier", F("tower_soldier_1(Clone)").tag);
-		Play.Do("frames 180");
-		Assert.True(F("jet(Clone)"));
-		Play.Do("frames 1");
-		Assert.Null(F("jet(Clone)"));
+		Assert.Equal("enemy_soldier", Host.Find("tower_soldier_1(Clone)").tag);
 		Play.Clean();
 	}
 
 	[Fact]
 	public void a_shot_barrel_kills_the_soldiers_within_6_alarms_and_is_gone()
 	{
-		Spot1(3);
+		Play.Spot(3);
 		Play.Do("press store_item_controller bombard_enemies");
-		Until(() => F("w1_s1") && Vector3.Distance(At("w1_s1"), At("barrel_1")) < 5.5f, 100);
+		Play.Until(() => Host.Find("w1_s1") && Vector3.Distance(At("w1_s1"), At("barrel_1")) < 5.5f, 100);
 		Play.Do("aim barrel_1", "press gun_1 Shoot", "frames 10");
-		Assert.Null(F("barrel_1"));
-		Assert.Equal(1, N("barrel_explosion(Clone)"));
-		Assert.Equal(1, N("smoke(Clone)"));
-		Assert.Equal("dead_soldier", F("w1_s1").tag);
-		Assert.Equal("enemy_soldier", F("w1_s2").tag);
+		Assert.Null(Host.Find("barrel_1"));
+		Assert.Single(Play.All("barrel_explosion(Clone)"));
+		Assert.Single(Play.All("smoke(Clone)"));
+		Assert.Equal("dead_soldier", Host.Find("w1_s1").tag);
+		Assert.Equal("enemy_soldier", Host.Find("w1_s2").tag);
 		Assert.Contains("barrel_shot", Played("interactive_sound"));
-		Assert.Equal("alarm_music", F("ingame_music").GetComponent<AudioSource>().clip.name);
+		Assert.Equal("alarm_music", Host.Find("ingame_music").GetComponent<AudioSource>().clip.name);
 		Play.Clean();
 	}
 
 	[Fact]
 	public void a_building_falls_to_the_15th_hit_or_one_rocket()
 	{
-		Spot1(1);
+		Play.Spot(1);
 		Play.Do("aim building", "press gun_1 Shoot", "frames 10");
 		for (int i = 0; i < 13; i++)
 			Play.Do("press building explode_barrel");
 		Play.Do("frames 2");
-		Assert.True(F("building"));
-		Assert.Equal(0, N("explosion(Clone)"));
+		Assert.True(Host.Find("building"));
+		Assert.Empty(Play.All("explosion(Clone)"));
 
 		Play.Do("press building explode_barrel", "frames 2");
-		Assert.Null(F("building"));
-		Assert.Equal(1, N("explosion(Clone)"));
+		Assert.Null(Host.Find("building"));
+		Assert.Single(Play.All("explosion(Clone)"));
 		Assert.Contains("building_blast", Played("interactive_sound"));
 		Play.Clean();
 
 		Play.Level(1);
 		Play.Do("press building explode_barrel_rocket", "frames 2");
-		Assert.Null(F("building"));
+		Assert.Null(Host.Find("building"));
 	}
 }

@@ -7,7 +7,6 @@ using Xunit;
 
 public class WeaponTests
 {
-	static string Text(string name) => Play.Get<Text>(name).text;
 	static float Fill(string name) => Play.Get<Image>(name).fillAmount;
 	static bool Bool(string blip, string name) => Play.Get<Animator>(blip).GetBool(name);
 	static string Shown(string prefix) => string.Concat("123".Where(n => Play.Active(prefix + n)));
@@ -32,7 +31,7 @@ public class WeaponTests
 		Play.Do("frames 1", "press menu open_weapon_selection");
 		Assert.False(Play.Active("main_menu_panel") || Play.Active("locked_1"));
 		Assert.True(Play.Active("unlocked_1"));
-		Assert.Equal("10", Text("weapon_coins"));
+		Assert.Equal("10", Play.Text("weapon_coins"));
 		Assert.Equal("111", string.Concat("123".Select(n => PlayerPrefs.GetInt("weapons_unlocked_" + n))));
 		game_data d = game_data.Instance;
 		Assert.Equal(new[] { 3, 2, 1 }, new[] { d.ist_clip_size, d.ist_damage, d.zoom });
@@ -80,7 +79,7 @@ public class WeaponTests
 		Advertisement.ready = true;
 		Play.Do("press menu show_vid_ad", "press menu show_vid_ad", "press Weapon_Selection buy_weapon @price_2");
 		Assert.Equal(60, Coins);
-		Assert.Equal("60", Text("weapon_coins"));
+		Assert.Equal("60", Play.Text("weapon_coins"));
 		Assert.Equal(2, PlayerPrefs.GetInt("weapon_sel_1"));
 
 		Play.Do("press Weapon_Selection prev_weapon_btn_click");
@@ -106,7 +105,7 @@ public class WeaponTests
 		Assert.False(Play.Active("Weapon_Selection") || Play.Active("sparks") || cam.orthographic);
 		Assert.True(Play.Active("quad") && cam.GetComponent<moveCamera>().enabled);
 		Assert.Equal(RenderMode.ScreenSpaceOverlay, Play.Get<Canvas>("Canvas").renderMode);
-		Assert.Equal("10", Text("upgrade_coins"));
+		Assert.Equal("10", Play.Text("upgrade_coins"));
 
 		Play.Do("press buttons_1 active_on 1", "frames 30");
 		Assert.InRange(Vector3.Distance(cam.transform.position, Host.Find("cam_pos_1").transform.position), 0.1f, 0.5f);
@@ -117,8 +116,8 @@ public class WeaponTests
 		Assert.Equal(2, PlayerPrefs.GetInt("weapon_1_zoom"));
 		Assert.Equal(0.4f, Fill("zoom_bar_1"), 4);
 		Assert.Equal(0.4f, Fill("bar_1_zoom"), 4);
-		Assert.Equal("25", Text("zoom_price_1"));
-		Assert.Equal("0", Text("upgrade_coins"));
+		Assert.Equal("25", Play.Text("zoom_price_1"));
+		Assert.Equal("0", Play.Text("upgrade_coins"));
 		Assert.False(Play.Active("zoom_1_1"));
 		Play.Do("press zoom upgrade_pressed");
 		Assert.True(Play.Active("not_enough_coins"));
@@ -161,10 +160,10 @@ public class WeaponTests
 		Play.Do("frames 1", "press menu open_weapon_selection");
 		Assert.Equal(new[] { 0.2f, 0.6f, 0.4f }, new[] { "zoom", "damage", "clipsize" }.Select(k => (float)Math.Round(Fill("bar_1_" + k), 4)));
 		Assert.Equal("12", Shown("clip_level_1_"));
-		Assert.Equal("25", Text("clip_level_price_1"));
+		Assert.Equal("25", Play.Text("clip_level_price_1"));
 		Assert.True(Play.Active("clip_level_upgrade_1"));
 		Play.Do("press Weapon_Selection upgrade_btn_pressed 1", "frames 1");
-		Assert.Equal("UPGRADED", Text("stabilizer_price_1"));
+		Assert.Equal("UPGRADED", Play.Text("stabilizer_price_1"));
 		Assert.Equal("3", Shown("stabilizer_1_"));
 
 		Transform model = Host.Find("model_1").transform;
