@@ -69,7 +69,7 @@ public static class Game
 			case "show":
 				return Show(Host.Find(w[1]), w[1]);
 			case "prefs":
-				return string.Join("\n", Host.Prefs().OrderBy(p => p.Key).Select(p => p.Key + " = " + Format(p.Value)));
+				return string.Join("\n", Host.Prefs().Select(p => p.Key + " = " + Format(p.Value)));
 			default:
 				return "unknown command: " + w[0];
 		}
