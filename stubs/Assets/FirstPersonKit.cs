@@ -8,7 +8,6 @@ public class FPSController : MonoBehaviour
 	public float sensitivityXMult = 1f;
 	public float sensitivityYMult = 1f;
 	public bool Noise;
-	public float stun;
 
 	public void HideGun(bool visible)
 	{
@@ -27,14 +26,9 @@ public class FPSController : MonoBehaviour
 		BroadcastMessage("Zoom");
 	}
 
+	// The kit's camera kick; nothing in the game reads it.
 	public void Stun(float amount)
 	{
-		stun += amount;
-	}
-
-	void Update()
-	{
-		stun = Mathf.MoveTowards(stun, 0f, Time.deltaTime * 10f);
 	}
 }
 
@@ -49,11 +43,8 @@ public class DamageBase : MonoBehaviour
 
 public class Damage : DamageBase
 {
-	public bool killed_target;
-
 	// Told by the soldier it killed.
 	public void Active()
 	{
-		killed_target = true;
 	}
 }

@@ -1,15 +1,13 @@
-// Stand-in for ParagonAI's health script: a soldier's health that damage lowers.
+// Stand-in for ParagonAI's health script: it takes a test enemy's damage (nothing in the game reads
+// the health the package keeps).
 using UnityEngine;
 
 namespace ParagonAI
 {
 	public class HealthScript : MonoBehaviour
 	{
-		public float health = 100f;
-
 		public void Damage(float amount)
 		{
-			health -= amount;
 		}
 	}
 }

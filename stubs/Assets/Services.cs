@@ -1,10 +1,9 @@
 // Stand-ins for the ad network, the app store's billing and the device's share sheet. None can be had
 // here: no ad is ever ready and every purchase answers unpaid, unless a test sets it; a share is logged.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
-public enum ShowResult { Failed, Skipped, Finished }
+public enum ShowResult { Failed, Finished }
 
 public class ShowOptions
 {
@@ -41,11 +40,8 @@ public static class Billing
 
 public static class DeviceShare
 {
-	public static List<string> shared = new List<string>();
-
 	public static void Share(string text)
 	{
-		shared.Add(text);
 		Debug.Log("Share: " + text);
 	}
 }
