@@ -87,7 +87,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum AnimatorConditionMode { If, IfNot, Greater, Less, Equals, NotEqual }
+	public enum AnimatorConditionMode { If, IfNot, Greater, Less }
 
 	public struct AnimatorCondition
 	{
@@ -119,7 +119,7 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		internal string name;
-		public float normalizedTime, length;
+		public float normalizedTime;
 		public bool IsName(string name) => this.name != null && (name == this.name || name == "Base Layer." + this.name);
 	}
 
@@ -129,7 +129,6 @@ namespace UnityEngine
 		string state;
 		float time;
 		Dictionary<string, float> values = new Dictionary<string, float>();
-		List<string> triggers = new List<string>();
 		public float speed = 1;
 
 		public RuntimeAnimatorController runtimeAnimatorController
@@ -142,13 +141,6 @@ namespace UnityEngine
 		public bool GetBool(string name) => GetFloat(name) != 0;
 		public void SetFloat(string name, float value) => values[name] = value;
 		public float GetFloat(string name) => values.TryGetValue(name, out float v) ? v : 0;
-		public void SetInteger(string name, int value) => values[name] = value;
-		public int GetInteger(string name) => (int)GetFloat(name);
-		public void SetTrigger(string name)
-		{
-			values[name] = 1;
-			if (!triggers.Contains(name)) triggers.Add(name);
-		}
 
 		float Length => controller.states.Find(s => s.name == Current).length;
 		string Current => state ?? (state = controller.states[0].name);
@@ -156,7 +148,7 @@ namespace UnityEngine
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
 			if (controller == null || controller.states.Count == 0) return default;
-			return new AnimatorStateInfo { name = Current, normalizedTime = time / Length, length = Length };
+			return new AnimatorStateInfo { name = Current, normalizedTime = time / Length };
 		}
 
 		bool Holds(AnimatorCondition c)
@@ -167,9 +159,7 @@ namespace UnityEngine
 				case AnimatorConditionMode.If: return v != 0;
 				case AnimatorConditionMode.IfNot: return v == 0;
 				case AnimatorConditionMode.Greater: return v > c.threshold;
-				case AnimatorConditionMode.Less: return v < c.threshold;
-				case AnimatorConditionMode.Equals: return v == c.threshold;
-				default: return v != c.threshold;
+				default: return v < c.threshold;
 			}
 		}
 
@@ -184,8 +174,6 @@ namespace UnityEngine
 				if (t.from == null && t.to == Current || t.atEnd && normalized < 1 || !t.conditions.All(Holds)) continue;
 				state = t.to;
 				time = 0;
-				foreach (AnimatorCondition c in t.conditions)
-					if (triggers.Remove(c.parameter)) values[c.parameter] = 0;
 				return;
 			}
 		}

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000;
+		public float fieldOfView = 60, nearClipPlane = 0.3f;
 		public bool orthographic;
 
 		public static Camera main
@@ -44,15 +44,12 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		Dictionary<string, float> floats = new Dictionary<string, float>();
-		public void SetFloat(string name, float value) => floats[name] = value;
-		public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0;
+		public void SetFloat(string name, float value) { }
 	}
 
 	public class Renderer : Component
 	{
 		public Material material;
-		public bool enabled = true;
 	}
 
 	public class SkinnedMeshRenderer : Renderer { }
@@ -72,6 +69,6 @@ namespace UnityEngine
 	{
 		internal static HashSet<string> clicks = new HashSet<string>();
 		public static bool Button(Rect position, string text) => clicks.Remove(text);
-		public static void DrawTexture(Rect position, Texture image) => Host.GuiDrawn.Add(position);
+		public static void DrawTexture(Rect position, Texture image) { }
 	}
 }

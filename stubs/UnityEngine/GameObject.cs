@@ -117,11 +117,9 @@ namespace UnityEngine
 			for (Transform t = transform; !(t is null); t = t.p) up.Add(t.go);
 			Engine.Send(this, up, methodName, value, options);
 		}
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
 		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			Engine.Send(this, Tree(true).ToList(), methodName, value, options);
 		}
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
 	}
 }

@@ -28,9 +28,7 @@ namespace UnityEngine
 		// A click is an event of the next frame: a button not drawn in that frame's OnGUI misses it, as in Unity.
 		public static void ClickGui(string label) => GUI.clicks.Add(label);
 		public static GameObject Find(string name) => Engine.objects.Find(g => g.name == name && g.activeInHierarchy) ?? Engine.objects.Find(g => g.name == name);
-		public static List<GameObject> Objects => new List<GameObject>(Engine.objects);
 		public static List<string> Log { get; } = new List<string>();
-		public static List<Rect> GuiDrawn { get; } = new List<Rect>();
 		public static bool QuitRequested;
 		public static string PrefsPath { get; set; } = "PlayerPrefs.txt";
 		public static IEnumerable<KeyValuePair<string, object>> Prefs() => PlayerPrefs.Data.OrderBy(p => p.Key, StringComparer.Ordinal);
@@ -51,13 +49,12 @@ namespace UnityEngine
 			Engine.scene = "";
 			Physics.touching.Clear();
 			Time.now = 0;
-			Time.deltaTime = Time.unscaledDeltaTime = 0;
+			Time.deltaTime = 0;
 			Time.timeScale = 1;
 			Input.current = Input.next = new Touch[0];
 			Input.keys.Clear();
 			GUI.clicks.Clear();
 			Log.Clear();
-			GuiDrawn.Clear();
 			QuitRequested = false;
 			PlayerPrefs.data = null; // a new run reads the stored prefs again
 			SetScreen(1280, 720);
@@ -82,7 +79,6 @@ namespace UnityEngine
 		{
 			frame++;
 			inFrame = true;
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.now += Time.deltaTime;
 			Input.current = Input.next;
@@ -111,7 +107,6 @@ namespace UnityEngine
 				foreach (Component c in g.comps.ToArray())
 					if (c is Behaviour b && !(b is MonoBehaviour) && b.isActiveAndEnabled && !b.destroyed) b.Tick();
 			Each("LateUpdate");
-			Host.GuiDrawn.Clear();
 			Each("OnGUI");
 			GUI.clicks.Clear();
 
@@ -333,25 +328,17 @@ namespace UnityEngine
 		}
 
 		// Prefabs and instances: a deep copy whose references inside the copied hierarchy point at the copy.
-		internal static Object Instantiate(Object original, Vector3? position, Quaternion rotation)
+		internal static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-			if (!(original is GameObject) && !(original is Component))
-			{
-				var o = (Object)Activator.CreateInstance(original.GetType(), true);
-				CopyFields(original, o, map);
-				o.name = original.name + "(Clone)";
-				return o;
-			}
-			GameObject src = original as GameObject ?? ((Component)original).go;
-			GameObject copy = CloneTree(src, null, map);
+			GameObject copy = CloneTree(original, null, map);
 			foreach (var kv in map.ToList())
 				if (kv.Key is Component c && !(c is Transform)) CopyFields(c, kv.Value, map);
-			copy.name = src.name + "(Clone)";
-			copy.transform.localPosition = position ?? src.transform.position;
-			copy.transform.localRotation = position.HasValue ? rotation : src.transform.rotation;
+			copy.name = original.name + "(Clone)";
+			copy.transform.localPosition = position;
+			copy.transform.localRotation = rotation;
 			Wake(copy);
-			return (Object)map[original];
+			return copy;
 		}
 
 		static GameObject CloneTree(GameObject s, Transform parent, Dictionary<object, object> map)

@@ -8,7 +8,6 @@ namespace UnityEngine
 		internal static double now;
 		public static float time => (float)now;
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1;
 	}
 
@@ -31,11 +30,7 @@ namespace UnityEngine
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode
-	{
-		None = 0, Return = 13, Escape = 27, Space = 32,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
-	}
+	public enum KeyCode { F = 102 }
 
 	public static class Screen
 	{
@@ -45,5 +40,5 @@ namespace UnityEngine
 		public static ScreenOrientation orientation { get; set; }
 	}
 
-	public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum ScreenOrientation { LandscapeLeft = 3 }
 }

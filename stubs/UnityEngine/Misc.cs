@@ -14,30 +14,16 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop;
 		public List<AudioClip> played = new List<AudioClip>();
-		float time;
 
-		public bool isPlaying { get; private set; }
-		public void Play()
-		{
-			played.Add(clip);
-			isPlaying = clip != null;
-			time = 0;
-		}
-		public void Stop() => isPlaying = false;
+		public void Play() { played.Add(clip); }
+		public void Stop() { }
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1) { played.Add(clip); }
-
-		internal override void Tick()
-		{
-			if (isPlaying && !loop && (time += Time.unscaledDeltaTime * pitch) >= clip.length) isPlaying = false;
-		}
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) => Write(message, "");
-		public static void LogWarning(object message) => Write(message, "Warning: ");
 		public static void LogError(object message) => Write(message, "Error: ");
 		static void Write(object message, string kind)
 		{
@@ -68,7 +54,6 @@ namespace UnityEngine.AI
 		Vector3 target;
 		bool hasPath;
 
-		public Vector3 destination { get => target; set => SetDestination(value); }
 		public bool SetDestination(Vector3 target)
 		{
 			this.target = target;
@@ -76,8 +61,6 @@ namespace UnityEngine.AI
 			return true;
 		}
 		public void Stop() => isStopped = true;
-		public void Resume() => isStopped = false;
-		public float remainingDistance => hasPath ? Vector3.Distance(transform.position, target) : 0;
 
 		internal override void Tick()
 		{

@@ -18,7 +18,6 @@ namespace UnityEngine
 			set { if (this is Component c) c.go.name = value; else objName = value; }
 		}
 
-		public int GetInstanceID() => id;
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 		public override bool Equals(object other) => this == other as Object;
 		public override int GetHashCode() => id;
@@ -32,25 +31,16 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
 
 		public static void Destroy(Object obj, float t = 0f) { if (!(obj is null)) Engine.doomed.Add((obj, Time.now + t)); }
-		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Instantiate((GameObject)original, position, rotation);
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject g = target as GameObject ?? ((Component)target).go;
 			g.transform.root.go.keep = true;
 		}
 
-		public static Object Instantiate(Object original) => Engine.Instantiate(original, null, default);
-		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Instantiate(original, null, default);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Instantiate(original, position, rotation);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)Engine.Instantiate(original, position, rotation);
-		}
 
 		public static Object FindObjectOfType(Type type) => Engine.FindAll(type).FirstOrDefault();
 		public static Object[] FindObjectsOfType(Type type) => Engine.FindAll(type);
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-		public static T[] FindObjectsOfType<T>() where T : Object => (T[])FindObjectsOfType(typeof(T));
 	}
 
 	public class Component : Object
@@ -62,11 +52,7 @@ namespace UnityEngine
 		public bool CompareTag(string tag) => go.tag == tag;
 
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
-		public Component GetComponent(string type) => go.GetComponent(type);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -78,12 +64,10 @@ namespace UnityEngine
 		{
 			go.SendMessageUpwards(methodName, value, options);
 		}
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) => go.SendMessageUpwards(methodName, null, options);
 		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			go.BroadcastMessage(methodName, value, options);
 		}
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => go.BroadcastMessage(methodName, null, options);
 	}
 
 	public class Behaviour : Component
@@ -104,9 +88,6 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.now + time));
-		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.mb == this);
-		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.mb == this && i.name == methodName);
-		public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.mb == this && i.name == methodName);
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
 		public Coroutine StartCoroutine(string methodName)
@@ -121,8 +102,6 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, routine, methodName);
 		}
 		public void StopCoroutine(string methodName) => Engine.StopCoroutines(c => c.owner == this && c.method == methodName);
-		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(c => c.owner == this && c.root == routine);
-		public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(c => c == routine);
 		public void StopAllCoroutines() => Engine.StopCoroutines(c => c.owner == this);
 	}
 

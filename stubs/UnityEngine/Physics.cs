@@ -13,7 +13,7 @@ namespace UnityEngine
 		// World-space shape: rotation is ignored, scale is the lossy scale.
 		internal Vector3 Center(Vector3 center) => transform.position + Vector3.Scale(center, transform.lossyScale);
 		internal abstract Vector3 Closest(Vector3 p);
-		internal abstract bool Hit(Ray ray, out float distance, out Vector3 normal);
+		internal abstract bool Hit(Ray ray, out float distance);
 	}
 
 	public class BoxCollider : Collider
@@ -33,14 +33,12 @@ namespace UnityEngine
 			return new Vector3(Mathf.Clamp(p.x, min.x, max.x), Mathf.Clamp(p.y, min.y, max.y), Mathf.Clamp(p.z, min.z, max.z));
 		}
 
-		internal override bool Hit(Ray ray, out float distance, out Vector3 normal)
+		internal override bool Hit(Ray ray, out float distance)
 		{
 			Box(out Vector3 min, out Vector3 max);
 			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
 			float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
-			int axis = 0;
-			normal = default;
 			distance = 0;
 			for (int i = 0; i < 3; i++)
 			{
@@ -51,14 +49,11 @@ namespace UnityEngine
 				}
 				float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
 				if (t1 > t2) (t1, t2) = (t2, t1);
-				if (t1 > near) { near = t1; axis = i; }
+				near = Math.Max(near, t1);
 				far = Math.Min(far, t2);
 			}
 			// A ray that starts inside the box doesn't hit it, as in Unity.
 			if (near > far || near < 0) return false;
-			var n = new float[3];
-			n[axis] = -Math.Sign(d[axis]);
-			normal = new Vector3(n[0], n[1], n[2]);
 			distance = near;
 			return true;
 		}
@@ -80,15 +75,13 @@ namespace UnityEngine
 			return d.magnitude <= Radius ? p : c + d.normalized * Radius;
 		}
 
-		internal override bool Hit(Ray ray, out float distance, out Vector3 normal)
+		internal override bool Hit(Ray ray, out float distance)
 		{
 			Vector3 c = Center(center), oc = ray.origin - c;
 			float r = Radius, b = Vector3.Dot(oc, ray.direction), k = oc.sqrMagnitude - r * r, disc = b * b - k;
 			distance = 0;
-			normal = default;
 			if (k < 0 || b > 0 || disc < 0) return false;
 			distance = -b - (float)Math.Sqrt(disc);
-			normal = (ray.origin + ray.direction * distance - c) / r;
 			return true;
 		}
 	}
@@ -96,7 +89,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool isKinematic, useGravity = true;
-		public Vector3 velocity, force, torque;
+		public Vector3 force, torque;
 		public void AddForce(Vector3 force) => this.force += force;
 		public void AddRelativeForce(Vector3 force) => this.force += transform.TransformDirection(force);
 		public void AddTorque(Vector3 torque) => this.torque += torque;
@@ -104,11 +97,10 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Vector3 point, normal;
+		public Vector3 point;
 		public float distance;
 		public Collider collider;
 		public Transform transform => collider.transform;
-		public Rigidbody rigidbody => collider.attachedRigidbody;
 	}
 
 	public static class Physics
@@ -131,9 +123,9 @@ namespace UnityEngine
 			hitInfo = default;
 			bool found = false;
 			foreach (Collider c in Colliders())
-				if ((layerMask & 1 << c.gameObject.layer) != 0 && c.Hit(ray, out float d, out Vector3 n) && d <= maxDistance && (!found || d < hitInfo.distance))
+				if ((layerMask & 1 << c.gameObject.layer) != 0 && c.Hit(ray, out float d) && d <= maxDistance && (!found || d < hitInfo.distance))
 				{
-					hitInfo = new RaycastHit { point = ray.origin + ray.direction * d, normal = n, distance = d, collider = c };
+					hitInfo = new RaycastHit { point = ray.origin + ray.direction * d, distance = d, collider = c };
 					found = true;
 				}
 			return found;

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: the UI components (state only) and the pointer event interface.
 namespace UnityEngine
 {
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera }
 
 	public class Canvas : Behaviour
 	{
