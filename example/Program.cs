@@ -71,7 +71,7 @@ public static class Game
 			case "show":
 				return Show(Host.Find(w[1]), w[1]);
 			case "prefs":
-				return string.Join("\n", Host.Prefs().OrderBy(p => p.Key).Select(p => p.Key + " = " + Format(p.Value)));
+				return string.Join("\n", Host.Prefs().Select(p => p.Key + " = " + Format(p.Value)));
 			default:
 				return "unknown command: " + w[0];
 		}
@@ -118,7 +118,7 @@ public static class Game
 			return "no object " + name;
 		RectTransform content = (RectTransform)view.transform.GetChild(0);
 		view.SendMessage("StartDrag");
-		content.anchoredPosition = content.anchoredPosition + new Vector2(0, dy);
+		content.anchoredPosition = new Vector2(content.anchoredPosition.x, content.anchoredPosition.y + dy);
 		Host.RunFrames(1);
 		view.SendMessage("EndDrag");
 		return "";
