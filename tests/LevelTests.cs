@@ -8,12 +8,6 @@ using static Play;
 
 public class LevelTests
 {
-	static void Shoot(params string[] targets)
-	{
-		foreach (string t in targets)
-			Do("aim " + t, "press gun_1 Shoot", "frames 100");
-	}
-
 	// Waits at the stab point for the hostage, stabs, walks on to the next spot.
 	static void Stab()
 	{

@@ -67,6 +67,13 @@ static class Play
 		Assert.True(done());
 	}
 
+	// Aims gun_1 at each target in turn, shoots, and waits for the bolt and reload.
+	public static void Shoot(params string[] targets)
+	{
+		foreach (string t in targets)
+			Do("aim " + t, "press gun_1 Shoot", "frames 100");
+	}
+
 	public static string Do(params string[] commands)
 	{
 		return string.Join("\n", commands.Select(Game.Run));

@@ -91,7 +91,7 @@ public class VehicleTests
 		Assert.Null(Host.Find("helicopter(Clone)"));
 		Assert.Null(Host.Find("heli_wander"));
 
-		// The parked helicopter of the last wave (heli_controller) dies the same way and takes its pad.
+		// The parked helicopter of wave 2 (heli_controller) dies the same way and takes its pad.
 		Play.Do("press env enable_next_wave", "press env enable_next_wave", "press parked_heli damage_is 50");
 		Assert.Equal("Enemy", Host.Find("parked_heli").tag);
 		Play.Do("press parked_heli damage_is 1", "frames 1");
@@ -105,10 +105,9 @@ public class VehicleTests
 	{
 		Spot2();
 		heli_controller_1 heli = Play.Get<heli_controller_1>("heli_body");
-		Play.Do("aim heli_body", "press gun_1 Shoot", "frames 100");
+		Play.Shoot("heli_body");
 		Assert.Equal(899, heli.total_health);
-		for (int i = 0; i < 9; i++)
-			Play.Do("aim heli_body", "press gun_1 Shoot", "frames 100");
+		Play.Shoot(Enumerable.Repeat("heli_body", 9).ToArray());
 		Assert.Null(Host.Find("helicopter(Clone)"));
 		Assert.Equal(1, GameManager.heli_destroyed);
 		Assert.Contains("building_blast", Played("interactive_sound"));
@@ -123,8 +122,7 @@ public class VehicleTests
 		Play.Do("press store_item_controller bombard_enemies", "frames 300");
 		Play.Until(() => Play.Active("first_person"));
 		Play.Do("frames 100");
-		foreach (string t in new[] { "w2_s1_head", "w2_s2_head", "w2_s3_head", "parked_heli" })
-			Play.Do("aim " + t, "press gun_1 Shoot", "frames 100");
+		Play.Shoot("w2_s1_head", "w2_s2_head", "w2_s3_head", "parked_heli");
 		Assert.True(Play.Active("wave_3"));
 		Play.Until(() => Play.Active("tank"));
 		Assert.True(player_switcher.tank_action_started && Play.Active("tank_fire_btn"));

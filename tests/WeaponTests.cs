@@ -57,7 +57,8 @@ public class WeaponTests
 	{
 		Play.Launch();
 		Play.Do("frames 1", "press menu open_weapon_selection", "press Weapon_Selection back_pressed", "press menu mission_btn_pressed 0",
-			"press menu level_btn_pressed 1", "frames 240", "aim tower_soldier_1_head", "press gun_1 Shoot", "frames 100");
+			"press menu level_btn_pressed 1", "frames 240");
+		Play.Shoot("tower_soldier_1_head");
 		Assert.True(Play.Get<enemy_damage>("tower_soldier_1(Clone)").is_dead);
 		Play.Clean();
 	}
