@@ -55,10 +55,14 @@ public static class Game
 				Host.SetTouches(new Touch { fingerId = finger, phase = phase, position = pos, deltaPosition = delta });
 				return "";
 			case "aim":
+				// In the tank, its camera turns; its yaw is the one the tank package keeps.
+				RTCCamera tank = (RTCCamera)UnityEngine.Object.FindObjectOfType(typeof(RTCCamera));
 				GameObject player = GameObject.FindGameObjectWithTag("first_person");
-				if (player == null || Host.Find(w[1]) == null)
+				if (player == null && tank == null || Host.Find(w[1]) == null)
 					return "nothing to aim with at " + w[1];
-				player.transform.LookAt(Host.Find(w[1]).transform.position);
+				(tank != null ? tank.transform : player.transform).LookAt(Host.Find(w[1]).transform.position);
+				if (tank != null)
+					tank.value_to_add = tank.transform.eulerAngles.y;
 				return "";
 			case "drag":
 				return Drag(Host.Find(w[1]), float.Parse(w[2], CultureInfo.InvariantCulture), w[1]);
@@ -92,9 +96,9 @@ public static class Game
 			.Select(b => b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 			.FirstOrDefault(x => x != null && x.GetParameters().Length == 1);
 		Type type = m != null ? m.GetParameters()[0].ParameterType : typeof(string);
-		object value;
+		object value = null;
 		if (arg.StartsWith("@"))
-			value = Host.Find(arg.Substring(1)).GetComponent(type);
+			value = Host.Find(arg.Substring(1))?.GetComponent(type);
 		else if (type == typeof(string))
 			value = arg;
 		else
@@ -104,8 +108,10 @@ public static class Game
 			}
 			catch (Exception)
 			{
-				return "can't pass " + arg + " to " + method + " (" + type.Name + ")";
+				// value stays null: the line below says so
 			}
+		if (value == null)
+			return "can't pass " + arg + " to " + method + " (" + type.Name + ")";
 		target.SendMessage(method, value);
 		return "";
 	}

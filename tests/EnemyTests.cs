@@ -75,8 +75,8 @@ public class EnemyTests
 	public void a_hit_soldier_reacts_runs_to_a_free_attacking_spot_and_fires_pausing_for_the_golden_bullet()
 	{
 		Wave();
-		Play.Do("frames 300", "press breath testing", "frames 150");
-		Assert.True(Play.Active("first_person"));
+		Play.Until(() => !Play.Active("first_person"));
+		Play.Until(() => Play.Active("first_person"));
 		Play.Until(() => Play.Get<Animator>("w1_s1").GetFloat("mover_speed") > 0.15f);
 		Play.Do("press w1_s1 damage_is 40");
 		Play.Until(() => In("w1_s1", "hit_state"));

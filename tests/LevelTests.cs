@@ -8,10 +8,9 @@ using static Play;
 
 public class LevelTests
 {
-	// Waits at the stab point for the hostage, stabs, walks on to the next spot.
+	// Waits at the stab point for the hostage clip's stab, walks on to the next spot.
 	static void Stab()
 	{
-		Do("frames 350", "press breath testing");
 		Until(() => Active("first_person"));
 	}
 
@@ -121,6 +120,10 @@ public class LevelTests
 		Do("press ingamegui menu_btn_pressed", "frames 1");
 		Assert.True(Active("level_selection_panel") && Active("level_2") && Active("tut_level_two"));
 		Assert.False(Active("level_2_locked") || Active("level_3"));
+		Do("press menu level_btn_pressed 2", "frames 40");
+		Assert.Equal(2, GameManager.level_no);
+		Assert.True(Get<enemy_attacking_1>("tower_soldier_1(Clone)").enabled);
+		Play.Clean();
 	}
 
 	[Fact]
@@ -149,8 +152,8 @@ public class LevelTests
 		Assert.False(Active("shoot_btn") || Active("cam_3rd"));
 		Do("press breath switch_to_3rd_person", "frames 5");
 		Assert.False(Active("Player") || Active("cam_3rd"));
-		// The tank's own shells (not in its stand-in) take the spot's soldiers out.
-		Do("press tower_soldier_1(Clone) damage_is 1000", "press tower_soldier_2(Clone) damage_is 1000", "press paratrooper damage_is 1000", "frames 10");
+		// The tank's gun takes the spot's soldiers out.
+		Do("aim tower_soldier_1(Clone)", "press tank Fire", "aim tower_soldier_2(Clone)", "press tank Fire", "aim paratrooper", "press tank Fire", "frames 10");
 		Assert.True(Active("wave_1"));
 		Assert.Equal(0.1f, RTCTankController.value_to_move);
 		Play.Clean();
@@ -169,20 +172,29 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void the_stab_kills_the_hostage_and_a_second_later_sets_the_stab_pose()
+	public void the_hostage_clip_shows_the_knife_cuts_kills_the_hostage_and_a_second_later_sets_the_stab_pose()
 	{
 		Spot();
-		Do("press breath switch_to_3rd_person", "frames 200", "press breath testing", "frames 29");
-		Assert.True(Get<Animator>("hostage_model").GetBool("die"));
+		Do("press breath switch_to_3rd_person");
+		Until(() => Get<Animator>("Player").GetCurrentAnimatorStateInfo(0).IsName("hostage"));
+		AudioSource sound = Get<AudioSource>("Player");
+		Assert.False(Active("knife"));
+		Until(() => Active("knife"));
+		Assert.Equal("man_screaming", Assert.Single(sound.played).name);
+		Until(() => Get<Animator>("hostage_model").GetBool("die"));
+		Assert.Equal("knife_cutting", sound.played.Last().name);
 		Assert.True(Get<destroy_after>("hostage").enabled);
 		Assert.False(Get<Animator>("Player").GetBool("stab_walk") || Get<Animator>("Player").GetBool("stab"));
-		Do("frames 2");
+		Do("frames 29");
+		Assert.True(Get<Animator>("Player").GetBool("hostage"));
+		Do("frames 1");
 		Assert.False(Get<Animator>("Player").GetBool("hostage"));
 		Assert.True(Get<Animator>("Player").GetCurrentAnimatorStateInfo(0).IsName("stab"));
-		Do("frames 30");
+		Do("frames 31");
 		Assert.Null(Host.Find("hostage"));
 		Until(() => Active("first_person"));
 		Near(8, 3, 65, Host.Find("first_person").transform.position);
+		Assert.Equal(2, sound.played.Count);
 		Play.Clean();
 	}
 
@@ -191,15 +203,15 @@ public class LevelTests
 	{
 		Spot();
 		Text time = Get<Text>("time_text");
-		Do("press time_controller add_time 5", "press store_item_controller bombard_enemies");
+		enemy_attacking_1 attack = Get<enemy_attacking_1>("tower_soldier_1(Clone)");
+		Do("press time_controller add_time 5");
 		Assert.Equal("119", time.text);
 		Do("frames 3555");
 		Assert.Equal("1", time.text);
-		Assert.True(Get<enemy_movement2>("w1_s1").enabled);
+		Assert.False(attack.enabled);
 		Do("frames 30");
 		Assert.Equal("0", time.text);
-		Assert.False(Get<enemy_movement2>("w1_s1").enabled);
-		Assert.True(Get<enemy_attacking_1>("w1_s3").enabled);
+		Assert.True(attack.enabled);
 		Assert.False(Get<Animator>("hostage_model").GetBool("scared"));
 		Do("frames 60");
 		Assert.True(Get<Animator>("hostage_model").GetBool("scared"));

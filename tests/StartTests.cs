@@ -17,5 +17,8 @@ public class StartTests
 		Assert.Equal(1, PlayerPrefs.GetInt("levels_unlocked"));
 		Assert.False(Play.Active("close_btn_vid"));
 		Assert.Equal("can't pass 1 to music_clicked_plus (Image)", Game.Run("press menu music_clicked_plus 1"));
+		Assert.Equal("can't pass @nosuchobject to music_clicked_plus (Image)", Game.Run("press menu music_clicked_plus @nosuchobject"));
+		Assert.Equal("can't pass @menu to level_btn_pressed (Int32)", Game.Run("press menu level_btn_pressed @menu"));
+		Assert.False(Play.Active("loading_panel"));
 	}
 }

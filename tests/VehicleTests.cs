@@ -11,8 +11,7 @@ public class VehicleTests
 	void Spot2()
 	{
 		Play.Spot(4);
-		Play.Until(() => Play.Get<Animator>("Player").GetBool("hostage"));
-		Play.Do("press breath testing");
+		Play.Until(() => !Play.Active("first_person"));
 		Play.Until(() => Play.Active("first_person"));
 	}
 
@@ -114,9 +113,9 @@ public class VehicleTests
 		Play.Clean();
 	}
 
-	// Level 4's third wave takes the walk from spot_3 to the tank point.
+	// Level 4's third wave takes the walk from spot_3 to the tank point, and is shot from the tank to the win.
 	[Fact]
-	public void on_level_4_the_third_wave_walks_the_player_to_the_tank()
+	public void on_level_4_the_third_wave_walks_the_player_to_the_tank_whose_gun_wins_the_level()
 	{
 		Spot2();
 		Play.Do("press store_item_controller bombard_enemies", "frames 300");
@@ -126,6 +125,13 @@ public class VehicleTests
 		Assert.True(Play.Active("wave_3"));
 		Play.Until(() => Play.Active("tank"));
 		Assert.True(player_switcher.tank_action_started && Play.Active("tank_fire_btn"));
+		PlayerPrefs.SetInt("levels_unlocked", 4);
+		Play.Do("aim w3_s1", "press tank Fire", "frames 1");
+		Assert.Equal("dead_soldier", Host.Find("w3_s1").tag);
+		Assert.False(GameManager.waves_completed);
+		Play.Do("aim w3_s2_head", "press tank Fire", "aim w3_s3", "press tank Fire", "frames 10");
+		Assert.True(GameManager.waves_completed);
+		Assert.Equal(5, PlayerPrefs.GetInt("levels_unlocked"));
 		Play.Clean();
 	}
 

@@ -102,13 +102,16 @@ namespace UnityEngine
 		}
 	}
 
-	// A controller is data the host builds: states with a length, and transitions between them.
+	// A controller is data the host builds: states with a length and their clips' events, and transitions between them.
 	public class RuntimeAnimatorController : Object
 	{
 		internal List<(string name, float length, bool loop)> states = new List<(string, float, bool)>();
+		internal List<(string state, string function, float time)> events = new List<(string, string, float)>();
 		internal List<(string from, string to, bool atEnd, AnimatorCondition[] conditions)> transitions = new List<(string, string, bool, AnimatorCondition[])>();
 
 		public void AddState(string name, float length, bool loop = false) { states.Add((name, length, loop)); }
+		// An animation event: the function is sent to the Animator's GameObject when the state's time passes time.
+		public void AddEvent(string state, string function, float time) { events.Add((state, function, time)); }
 		// from null = any state; atEnd waits until the current state's normalizedTime reaches 1.
 		public void AddTransition(string from, string to, bool atEnd, params AnimatorCondition[] conditions)
 		{
@@ -143,6 +146,9 @@ namespace UnityEngine
 		public float GetFloat(string name) => values.TryGetValue(name, out float v) ? v : 0;
 
 		float Length => controller.states.Find(s => s.name == Current).length;
+		bool Loop => controller.states.Find(s => s.name == Current).loop;
+		// How many times the state's time has passed an event at t: once for a state that plays once, each loop for a looping one.
+		double Passes(float at, float t) => Loop ? System.Math.Floor((at - t) / Length) : at >= t ? 0 : -1;
 		string Current => state ?? (state = controller.states[0].name);
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -163,11 +169,14 @@ namespace UnityEngine
 			}
 		}
 
-		// The state advances, then the first transition that holds is taken (any-state ones first).
+		// The state advances and sends the events it passes, then the first transition that holds is taken (any-state ones first).
 		internal override void Tick()
 		{
 			if (controller == null || controller.states.Count == 0) return;
+			float before = time;
 			time += Time.deltaTime * speed;
+			foreach (var e in controller.events.Where(e => e.state == Current).ToList())
+				if (Passes(time, e.time) > Passes(before, e.time)) gameObject.SendMessage(e.function);
 			float normalized = time / Length;
 			foreach (var t in controller.transitions.Where(t => t.from == null).Concat(controller.transitions.Where(t => t.from == Current)))
 			{
