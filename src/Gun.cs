@@ -914,7 +914,7 @@ public class Gun : MonoBehaviour
                 }
                 else if (hitobject.tag == "Enemy"||hitobject.tag=="enemy_soldier")
                 {
-                    damage_enemy = gun_damage;
+                    damage_enemy += gun_damage;
                     hitobject = hitobject.transform.root.gameObject;
 
                     if (!flag_alarmed)

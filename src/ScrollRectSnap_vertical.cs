@@ -45,14 +45,17 @@ public class ScrollRectSnap_vertical : MonoBehaviour {
 
 		if (!dragging)
 		{
-			// When not dragging, the panel is eased back only once it moves past the first or last
-			// button's mirrored position.
+			// When not dragging, the panel is eased back to the first or last button's mirrored
+			// position once it moves past it, and else to the button nearest the centre.
 			if (panel.anchoredPosition.y < -bttn[0].GetComponent<RectTransform>().anchoredPosition.y)
 			{
 				LerpToBttn(-bttn[0].GetComponent<RectTransform>().anchoredPosition.y);
 			}else if (panel.anchoredPosition.y > -bttn[bttn.Length - 1].GetComponent<RectTransform>().anchoredPosition.y)
 			{
 				LerpToBttn(-bttn[bttn.Length - 1].GetComponent<RectTransform>().anchoredPosition.y);
+			}else
+			{
+				LerpToBttn(minButtonNum * bttnDistance);
 			}
 		}
 		

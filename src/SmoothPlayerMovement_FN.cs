@@ -154,16 +154,16 @@ public class SmoothPlayerMovement_FN : MonoBehaviour {
 
 		
 		i++;
-		// Past the last waypoint the array is reversed and i reset to 0. With [P, A, B] at B, it
-		// becomes [B, A, P] and the target is B again.
+		// Past the last waypoint the waypoints after the holder are reversed and the walk goes back.
+		// With [P, A, B] at B, it becomes [P, B, A] and the target is A.
 		if (i >= pos_to_move.Length) {
-			i = 0;
+			i = 2;
 
-			for (int main = 0; main < (pos_to_move.Length / 2); main++) {
+			for (int main = 1; main < (pos_to_move.Length + 1) / 2; main++) {
 				
 				Transform temp_pos = pos_to_move [main];
-				pos_to_move [main] = pos_to_move [pos_to_move.Length - main - 1];
-				pos_to_move [pos_to_move.Length - main - 1] = temp_pos;
+				pos_to_move [main] = pos_to_move [pos_to_move.Length - main];
+				pos_to_move [pos_to_move.Length - main] = temp_pos;
 				
 			}
 		}

@@ -37,7 +37,7 @@ public class buttons_on_off : MonoBehaviour {
 
 				buttons[i].SetActive(false);
 
-				buttons[i].GetComponentInParent<Button>().enabled = false;
+				buttons[i].GetComponentInParent<Button>(true).enabled = false;
 
 
 				upgrade_buttons[i].SetActive(false);

@@ -9,12 +9,12 @@ public class force_to_rigidbody : MonoBehaviour {
 		// The Inspector value is always overridden with -7.
 		force = -7F;
 		GetComponent<Rigidbody> ().AddRelativeForce (force * Vector3.left);
-		// Invoke does not run a coroutine method, so isKinematic is not set by this call.
-		Invoke ("make_kinematics", 2.5F);
+		// isKinematic is set 4 s after the start.
+		StartCoroutine (make_kinematics ());
 	}
 	
 	IEnumerator make_kinematics(){
-		yield return new WaitForSeconds(1.5F);
+		yield return new WaitForSeconds(4F);
 		this.GetComponent<Rigidbody> ().isKinematic = true;
 	}
 

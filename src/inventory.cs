@@ -238,7 +238,7 @@ public class inventory : MonoBehaviour
 						is_clip = false;
 				}
 				
-				
+				is_zoom = is_stab = is_clip = false;
 				sel_obj.back_btn.SetActive (true);
 		}
 	
@@ -246,12 +246,12 @@ public class inventory : MonoBehaviour
 		{		//change the blip on pressed
 				// A missing coin key counts as 0 coins.
 				int coins = PlayerPrefs.GetInt ("total_coins", 0);
-				upgrade = true;
 				upgrade_btn.SetActive (false);
 				// Throws a FormatException if the price text is not a number.
 				int string_to_int = int.Parse (upgrade_price_text.text);
 				
 				if (coins >= string_to_int) {
+						upgrade = true;
 						// The level is saved before the refresh calls so activate_blips and
 						// fill_bar read the new value.
 						PlayerPrefs.SetInt (weapon_name, next_invent_no);

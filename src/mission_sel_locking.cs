@@ -24,8 +24,8 @@ public class mission_sel_locking : MonoBehaviour {
 				}else{
 					mission_locked[i].SetActive(true);
 				}
-				Camera.main.SendMessage("Click");
 			}
+			Camera.main.SendMessage("Click");
 		
 	}
 

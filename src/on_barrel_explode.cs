@@ -25,18 +25,17 @@ public class on_barrel_explode : MonoBehaviour {
 		if(is_building && health<=0){
 			foreach (GameObject go in destroy_prefab) {
 				GameObject final_barrel = (GameObject)Instantiate (go, this.transform.position, this.transform.rotation);
-				// One coroutine is started for each prefab, so nearby soldiers are struck once per
-				// prefab.
-				StartCoroutine (check_and_strike ());
 			}
+			// One strike for all the prefabs, so nearby soldiers are struck once.
+			StartCoroutine (check_and_strike ());
 		}else if(!is_building){
 		
 			foreach (GameObject go in destroy_prefab) {
 
 				GameObject final_barrel = (GameObject)Instantiate (go, this.transform.position , Quaternion.Euler(new Vector3(-90,0,0)));
-				StartCoroutine (check_and_strike ());
 
 			}
+			StartCoroutine (check_and_strike ());
 		}
 	}
 
@@ -47,15 +46,15 @@ public class on_barrel_explode : MonoBehaviour {
 		if(is_building){
 			foreach (GameObject go in destroy_prefab) {
 				GameObject final_barrel = (GameObject)Instantiate (go, this.transform.position, this.transform.rotation);
-				StartCoroutine (check_and_strike ());
 			}
+			StartCoroutine (check_and_strike ());
 		}else if(!is_building){
 
 			foreach (GameObject go in destroy_prefab) {
 
 				GameObject final_barrel = (GameObject)Instantiate (go, this.transform.position , Quaternion.Euler(new Vector3(-90,0,0)));
-				StartCoroutine (check_and_strike ());
 			}
+			StartCoroutine (check_and_strike ());
 		}
 	}
 
@@ -97,7 +96,6 @@ public class on_barrel_explode : MonoBehaviour {
 		if (GameObject.FindGameObjectWithTag ("ingame_music") != null) {
 			GameObject.FindGameObjectWithTag ("ingame_music").SendMessage ("change_music" , 2);
 		}
-		// Destroying the object also ends the other coroutines started for it.
 		Destroy (this.gameObject);
 	}
 

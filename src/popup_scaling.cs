@@ -29,6 +29,7 @@ public class popup_scaling : MonoBehaviour {
     public float final_scale_factor;
 
     public bool is_sound_depended;
+    bool sound_depended;
     public AudioClip hit_sound;
     AudioSource sound_player;
     float sound_time;
@@ -47,6 +48,7 @@ public class popup_scaling : MonoBehaviour {
             return;
         }
         once = false;
+        is_sound_depended = sound_depended;
         if (next_obj.Length > 0)
         {
             foreach(GameObject obj in next_obj)
@@ -86,6 +88,7 @@ public class popup_scaling : MonoBehaviour {
     void Start()
     {
         first_time = false;
+        sound_depended = is_sound_depended;
 
         once = false;
         if (next_obj.Length > 0)
@@ -145,7 +148,7 @@ public class popup_scaling : MonoBehaviour {
             transform.localScale = Vector3.Lerp(transform.localScale, new Vector3(final_scale_factor, final_scale_factor, final_scale_factor), curve.Evaluate(incrementStep));
         }
         //From the increment step, we used the AnimationCurve instead of transform.localPosition so that we could customize how the object moved
-        if (is_sound_depended)
+        if (is_sound_depended && GameManager1.sound_volume > 0)
         {
             // In sound mode the whole pop lasts one clip length: a 0.5 s clip adds deltaTime/0.5
             // per frame.
@@ -163,7 +166,7 @@ public class popup_scaling : MonoBehaviour {
                        Instantiate(sound_end_effect, new Vector3(transform.position.x, transform.position.y, instantiate_z_pos), Quaternion.identity);
 
                     // Clearing the flag switches the rest of the animation to the speed path and
-                    // stops the effect from repeating.
+                    // stops the effect from repeating; the next enable sets it again.
                     is_sound_depended = false;
            }
            

@@ -143,7 +143,7 @@ public class popup_scaling_disable : MonoBehaviour {
             transform.localScale = Vector3.Lerp(transform.localScale, new Vector3(final_scale_factor, final_scale_factor, final_scale_factor), curve.Evaluate(incrementStep));
         }
         //From the increment step, we used the AnimationCurve instead of transform.localPosition so that we could customize how the object moved
-        if (is_sound_depended)
+        if (is_sound_depended && GameManager1.sound_volume > 0)
         {
              
             transform.localScale = Vector3.Lerp(transform.localScale, new Vector3(final_scale_factor, final_scale_factor, final_scale_factor), curve.Evaluate(incrementStep));

@@ -70,27 +70,28 @@ public class position_distributor : MonoBehaviour
     public void get_random_pos_2(enemy_movement2 move_script, int recieve)
     {
         counter_wand = Random.Range(0, wandering_pos.Length);
-        while (attacking_free_poses[counter_attack_pos])
+        while (pos_free_lock_wand[counter_wand])
         {
-            counter_attack_pos = Random.Range(0, attacking_positions.Length);
+            counter_wand = Random.Range(0, wandering_pos.Length);
         }
         if (recieve != -1)
         {
             pos_free_lock_wand[recieve] = false;
         }
+        pos_free_lock_wand[counter_wand] = true;
         move_script.next_pos_is(wandering_pos[counter_wand], counter_wand);
     }
 
 
 
     /// <summary>
-    /// counter is never reset, so after roughly four calls in total every request goes through the
+    /// Up to four random tries; when all of them find the spot taken the request goes through the
     /// coroutine.
     /// </summary>
     public void get_random_attacking_pos_2(enemy_attacking_1 attack_script, int recieve)
     {
         counter_attack_pos = Random.Range(0, attacking_positions.Length);
-        counter++;
+        counter = 1;
         while (attacking_free_poses[counter_attack_pos] && counter <= 4)
         {
             counter++;
@@ -138,11 +139,11 @@ public class position_distributor : MonoBehaviour
     /// </summary>
     public void release_wand_pos(int no)
     {
-        if (no >= attacking_free_poses.Length || no < 0)
+        if (no >= pos_free_lock_wand.Length || no < 0)
         {
             return;
         }
-        attacking_free_poses[no] = false;
+        pos_free_lock_wand[no] = false;
     }
 
     public void release_attacking_pos(int no)

@@ -14,7 +14,9 @@ public class target_manager : MonoBehaviour {
 	}
 
 	public Transform give_me_pos_to_shoot(){
-		pos = GameObject.FindGameObjectWithTag ("pos").GetComponentsInChildren<Transform> ();
+		if (!player_switcher.tank_action_started) {
+			pos = GameObject.FindGameObjectWithTag ("pos").GetComponentsInChildren<Transform> ();
+		}
 		iteration++;
 		// The first request after each wave returns the player, and later ones return random
 		// points.

@@ -42,6 +42,7 @@ public class time_controller : MonoBehaviour {
 	void Update () {
 
 		if (golden_effect_controller.is_golden_bullet) {
+			end_time += Time.deltaTime;
 			return;
 		}
 
@@ -54,8 +55,10 @@ public class time_controller : MonoBehaviour {
 		// time_change_at steps down by one, so the GUI updates about once a second rather than
 		// every frame.
 		if (total_time <= time_change_at) {
-			gui_script.time_remain = total_time;
-			gui_script.update_time_gui ();
+			if (gui_script != null) {
+				gui_script.time_remain = total_time;
+				gui_script.update_time_gui ();
+			}
 			time_change_at--;
 		}
 
@@ -107,8 +110,10 @@ public class time_controller : MonoBehaviour {
 		end_time += time_to_add;
 		total_time = end_time - Time.time;
 
-		gui_script.time_remain = total_time;
-		gui_script.update_time_gui();
+		if (gui_script != null) {
+			gui_script.time_remain = total_time;
+			gui_script.update_time_gui();
+		}
 		time_change_at = total_time - 1;
 	}
 

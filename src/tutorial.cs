@@ -80,9 +80,7 @@ public class tutorial : MonoBehaviour
 			{
 
 				mouse_look_script.enabled = false;
-				// Disables whichever object FindGameObjectWithTag returns first, which may not be
-				// the one that was hit.
-				GameObject.FindGameObjectWithTag("enemy_soldier").GetComponent<enemy_movement2> ().enabled = false;
+				obj.GetComponent<enemy_movement2> ().enabled = false;
 
 				aim_tut_complete();
 			}

@@ -147,7 +147,7 @@ public class tutorial_main_menu : MonoBehaviour {
 		{
 				
 				// Writes 4, which also counts as finished by the Start check above.
-				level_two_panel.SetActive (true);
+				level_two_panel.SetActive (false);
 
 				PlayerPrefs.SetInt ("tut_main_menu", 4);
 

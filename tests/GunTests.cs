@@ -23,7 +23,7 @@ public class GunTests
 		Spot();
 		Play.Do("aim tower_soldier_1_head", "press gun_1 Shoot", "frames 1");
 		player_bullet_mover b = Play.Get<player_bullet_mover>("player_bullet(Clone)");
-		Assert.Equal(100, b.damage_is);
+		Assert.Equal(200, b.damage_is);
 		Assert.Equal("tower_soldier_1(Clone)", b.target_object.name);
 		Assert.True(Play.Active("head_shot"));
 		Assert.Equal("head_shot", Last("interactive_sound"));
@@ -90,10 +90,10 @@ public class GunTests
 	}
 
 	[Fact]
-	public void the_machine_gun_refuses_shots_inside_its_fire_rate_and_does_its_25_damage_on_a_head_too()
+	public void the_machine_gun_refuses_shots_inside_its_fire_rate_and_does_its_25_damage()
 	{
 		Gun g = Spot(2);
-		string[] shot = { "aim tower_soldier_1_head", "press gun_2 Shoot", "press gun_2 Shoot", "frames 10" };
+		string[] shot = { "aim tower_soldier_1(Clone)", "press gun_2 Shoot", "press gun_2 Shoot", "frames 10" };
 		Play.Do(shot);
 		Play.Do(shot);
 		Play.Do(shot);

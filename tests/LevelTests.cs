@@ -308,9 +308,9 @@ public class LevelTests
 		for (int i = 0; i < 9; i++)
 			Do("press Player give_next_pos");
 		Transform[] path = Get<SmoothPlayerMovement_FN>("Player").pos_to_move;
-		Assert.Equal(new[] { "tank_point", "spot_3" }, path.Take(2).Select(t => t.name));
-		Assert.Equal("player_path", path[9].name);
+		Assert.Equal(new[] { "player_path", "tank_point", "spot_3" }, path.Take(3).Select(t => t.name));
 		Do("frames 30");
-		Assert.True(p.position.z > at.z + 9);
+		// On to spot_3 (2 up), not back to tank_point (on the ground) or the holder.
+		Assert.True(p.position.z > at.z + 9 && p.position.y > 0);
 	}
 }

@@ -118,11 +118,17 @@ public class MenuTests
 		Play.Do("press menu close_panel", "press menu remove_adds", "press menu nec_open");
 		Assert.False(Play.Active("ad_not_avail") || Play.Active("gun_1"));
 		Assert.True(Play.Active("nec_panel"));
+		// With the sound off, the reward's pop-in runs on its speed instead of the coin sound.
+		for (int i = 0; i < 6; i++)
+			Play.Do("press menu sound_clicked_min @sound_image");
 		Advertisement.ready = true;
 		Play.Do("press menu show_vid_ad");
 		Assert.Equal(85, PlayerPrefs.GetInt("total_coins"));
 		Assert.True(Play.Active("show_reward_panel"));
 		Assert.Equal("85", Play.Text("weapon_coins"));
+		Play.Do("frames 35");
+		Assert.Equal(1f, Host.Find("show_reward_panel").transform.localScale.x, 3);
+		Assert.True(Play.Active("reward_ok"));
 		Play.Clean();
 	}
 
@@ -232,8 +238,8 @@ public class MenuTests
 		Play.Do("frames 30");
 		Assert.Equal(2280f, list.anchoredPosition.y, 1);
 		list.anchoredPosition = new Vector2(0, 500);
-		Play.Do("frames 3");
-		Assert.Equal(500f, list.anchoredPosition.y);
+		Play.Do("frames 30");
+		Assert.Equal(480f, list.anchoredPosition.y, 1);
 
 		Play.Do("press menu open_weapon_selection", "press Weapon_Selection buy_weapon @price_3", "frames 44");
 		Assert.True(Play.Active("not_enough_coins"));

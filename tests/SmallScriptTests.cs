@@ -137,8 +137,10 @@ public class SmallScriptTests
 		Assert.True(Play.Active("head_shot"));
 		Play.Do("frames 1");
 		Assert.False(Play.Active("head_shot"));
-		Play.Do("frames 80"); // 4 s: the Invoke of a coroutine method never set isKinematic
+		Play.Do("frames 73");
 		Assert.False(shell.isKinematic);
+		Play.Do("frames 7"); // 4 s after it was ejected
+		Assert.True(shell.isKinematic);
 
 		Play.Do("aim tower_soldier_2_head", "press gun_1 Shoot", "frames 44");
 		Assert.True(Play.Active("head_shot"));

@@ -119,7 +119,7 @@ public class WeaponTests
 		Play.Do("press buttons_1 active_on 1", "frames 30");
 		Assert.InRange(Vector3.Distance(cam.transform.position, Host.Find("cam_pos_1").transform.position), 0.1f, 0.5f);
 		Assert.True(Play.Active("zoom_upgrade_1") && Play.Active("zoom_price_1") && Play.Active("zoom_1_2"));
-		Assert.False(Play.Active("stabilizer_btn_1") || Play.Active("upgrade_back"));
+		Assert.False(Play.Active("stabilizer_btn_1") || Play.Active("upgrade_back") || Play.Get<Button>("stabilizer_btn_1").enabled);
 		Assert.True(Bool("zoom_1_1", "scope_up") && Bool("zoom_1_2", "scope_down"));
 		Play.Do("press zoom upgrade_pressed");
 		Assert.Equal(2, PlayerPrefs.GetInt("weapon_1_zoom"));
@@ -134,7 +134,10 @@ public class WeaponTests
 		Assert.Equal(0, Coins);
 
 		Play.Do("press buttons_1 active_on 0");
-		Assert.True(Play.Active("stabilizer_btn_1") && Play.Active("upgrade_back"));
+		Assert.True(Play.Active("stabilizer_btn_1") && Play.Active("upgrade_back") && Play.Get<Button>("stabilizer_btn_1").enabled);
+		// Back after the purchase closed the zoom: the next category's back undoes its own preview.
+		Play.Do("press buttons_1 active_on 2", "press buttons_1 active_on 0");
+		Assert.True(Bool("stabilizer_1_1", "silencer_backward") && Bool("stabilizer_1_2", "silencer_forward"));
 		Play.Do("press Weapon_Upgrade_panel back_pressed");
 		Assert.True(Play.Active("Weapon_Selection") && cam.orthographic);
 		Assert.False(Play.Active("Weapon_Upgrade_panel") || cam.GetComponent<moveCamera>().enabled);
@@ -147,6 +150,9 @@ public class WeaponTests
 	{
 		Play.Launch();
 		Open(2);
+		// A refused purchase is no purchase: back undoes the preview.
+		Play.Do("press buttons_2 active_on 1", "press zoom upgrade_pressed", "press buttons_2 active_on 0");
+		Assert.True(Bool("zoom_2_1", "scope_down") && Bool("zoom_2_2", "scope_up"));
 		Play.Do("press buttons_2 active_on 2");
 		Assert.True(Bool("stabilizer_2_1", "silencer_forward") && Bool("stabilizer_2_2", "silencer_backward"));
 		Play.Do("press buttons_2 active_on 0");

@@ -85,10 +85,12 @@ namespace UnityEngine
 			return Tree(!includeInactive).SelectMany(g => g.comps.OfType<T>()).FirstOrDefault();
 		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Tree(!includeInactive).SelectMany(g => g.comps.OfType<T>()).ToArray();
-		public T GetComponentInParent<T>()
+		// As in Unity, an inactive object's components are skipped unless includeInactive.
+		public T GetComponentInParent<T>(bool includeInactive = false)
 		{
 			for (Transform t = transform; !(t is null); t = t.p)
-				foreach (Component c in t.go.comps) if (c is T found) return found;
+				if (includeInactive || t.go.activeInHierarchy)
+					foreach (Component c in t.go.comps) if (c is T found) return found;
 			return default;
 		}
 
