@@ -1,4 +1,4 @@
-// Gun and HUD jobs (issue 7), in first person at level 1's first sniping spot, as a player shoots and zooms.
+// Gun and HUD jobs, in first person at level 1's first sniping spot, as a player shoots and zooms.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

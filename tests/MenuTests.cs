@@ -1,4 +1,4 @@
-// Main menu jobs (issue 4), driven in the example's "main_menu" scene as a player would.
+// Main menu jobs, driven in the example's "main_menu" scene as a player would.
 using System;
 using System.Linq;
 using UnityEngine;

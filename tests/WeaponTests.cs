@@ -1,4 +1,4 @@
-// Weapon selection and upgrade jobs (issue 5), driven in the example's "main_menu" scene as a player would.
+// Weapon selection and upgrade jobs, driven in the example's "main_menu" scene as a player would.
 using System;
 using System.Linq;
 using UnityEngine;
