@@ -88,9 +88,9 @@ public class enemy_controller : MonoBehaviour {
 
 	void Update () {
 
-		// Nothing moves or fires while dead or while the GUI mode is not 0. A dead paratrooper
+		// Nothing moves or fires while dead or while the GUI mode is not Game. A dead paratrooper
 		// loses its chute and has physics turned on so it falls.
-		if(is_dead || (gui_script.Mode != 0))
+		if(is_dead || (gui_script.Mode != UIMode.Game))
 		{
 			if(is_paratrooper && is_dead)
 			{

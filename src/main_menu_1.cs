@@ -84,8 +84,7 @@ public class main_menu_1 : MonoBehaviour {
 			ads_obj = GameObject.FindGameObjectWithTag("ads_obj");
 		}
 		
-		// -1 is SleepTimeout.NeverSleep, keeping the screen on.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		show_values[] show_val = FindObjectsOfType(typeof(show_values)) as show_values[];
 		foreach(var val in show_val)

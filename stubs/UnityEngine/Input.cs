@@ -41,4 +41,9 @@ namespace UnityEngine
 	}
 
 	public enum ScreenOrientation { LandscapeLeft = 3 }
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
 }
