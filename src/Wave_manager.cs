@@ -30,7 +30,7 @@ public class Wave_manager : MonoBehaviour {
 			if (obj != null) {
 				// With no slots, Random.Range returns 0, this check fails and nothing spawns.
 				if (random >= 0 && random < tower_pos.Length) {
-					GameObject new_obj = (GameObject)Instantiate (obj, tower_pos [random].position, tower_pos [random].rotation);
+					Instantiate (obj, tower_pos [random].position, tower_pos [random].rotation);
 					random++;
 				}
 			}
@@ -60,14 +60,12 @@ public class Wave_manager : MonoBehaviour {
 	/// </summary>
 	public void enable_next_wave ()
 	{
-		int length = wave.Length;
-
 		if (wave.Length == 0) {
 			GameManager.waves_completed = true;
 			return;
 		}
 
-		if (length <= wave_count) {
+		if (wave.Length <= wave_count) {
 
 			GameManager.waves_completed = true;
 			return;

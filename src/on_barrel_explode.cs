@@ -24,7 +24,7 @@ public class on_barrel_explode : MonoBehaviour {
 		health -=100;
 		if(is_building && health<=0){
 			foreach (GameObject go in destroy_prefab) {
-				GameObject final_barrel = (GameObject)Instantiate (go, this.transform.position, this.transform.rotation);
+				Instantiate (go, this.transform.position, this.transform.rotation);
 			}
 			// One strike for all the prefabs, so nearby soldiers are struck once.
 			StartCoroutine (check_and_strike ());
@@ -32,7 +32,7 @@ public class on_barrel_explode : MonoBehaviour {
 		
 			foreach (GameObject go in destroy_prefab) {
 
-				GameObject final_barrel = (GameObject)Instantiate (go, this.transform.position , Quaternion.Euler(new Vector3(-90,0,0)));
+				Instantiate (go, this.transform.position , Quaternion.Euler(new Vector3(-90,0,0)));
 
 			}
 			StartCoroutine (check_and_strike ());
@@ -45,14 +45,14 @@ public class on_barrel_explode : MonoBehaviour {
 		// Rockets destroy buildings at once, with no health check.
 		if(is_building){
 			foreach (GameObject go in destroy_prefab) {
-				GameObject final_barrel = (GameObject)Instantiate (go, this.transform.position, this.transform.rotation);
+				Instantiate (go, this.transform.position, this.transform.rotation);
 			}
 			StartCoroutine (check_and_strike ());
 		}else if(!is_building){
 
 			foreach (GameObject go in destroy_prefab) {
 
-				GameObject final_barrel = (GameObject)Instantiate (go, this.transform.position , Quaternion.Euler(new Vector3(-90,0,0)));
+				Instantiate (go, this.transform.position , Quaternion.Euler(new Vector3(-90,0,0)));
 			}
 			StartCoroutine (check_and_strike ());
 		}

@@ -26,8 +26,7 @@ public class target_manager : MonoBehaviour {
 			// GetComponentsInChildren includes the parent "pos" transform, so it can also be
 			// chosen.
 			int rand = UnityEngine.Random.Range (0, pos.Length);
-			Transform my_transfrom = pos [rand];
-			return my_transfrom;
+			return pos [rand];
 
 	}
 
