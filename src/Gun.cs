@@ -199,15 +199,15 @@ public class Gun : MonoBehaviour
         screen_width_mid = Screen.width / 2;
         screen_height_mid = Screen.height / 2;
 
-        int tt = game_data.Instance.zoom;
+        int zoom_level = game_data.Instance.zoom;
         // On level 1 a zoom level of 1 is treated as 2, which gives a range of 30 instead of 25.
-        if (GameManager.level_no==1&&tt == 1)
+        if (GameManager.level_no==1&&zoom_level == 1)
         {
-            tt = 2;
+            zoom_level = 2;
         }
-        // The upgrade level widens the zoom range by 5 degrees per step: tt 2 gives 20 + 10 = 30
+        // The upgrade level widens the zoom range by 5 degrees per step: zoom level 2 gives 20 + 10 = 30
         // degrees of travel below the base FOV of 40.
-        zoom_threshold = 20 + (tt * 5);
+        zoom_threshold = 20 + (zoom_level * 5);
 
         if (is_machine_gun)
         {
@@ -623,9 +623,9 @@ public class Gun : MonoBehaviour
 
 
                 //linking value in slider for FOV 
-                float dd = 40 - (temp_zoom_slider_value * zoom_threshold);
-                NormalCamera.fieldOfView = dd;
-                enemy_rendering_cam.fieldOfView = dd;
+                float zoomed_fov = 40 - (temp_zoom_slider_value * zoom_threshold);
+                NormalCamera.fieldOfView = zoomed_fov;
+                enemy_rendering_cam.fieldOfView = zoomed_fov;
                 if (is_machine_gun)
                 {
                     non_zoom_panel.SetActive(false);

@@ -19,7 +19,7 @@ public class SmoothPlayerMovement_FN : MonoBehaviour {
 	public bool stop_for_seconds = true;
 
 	private int counter = 0;
-	private int i = 0;
+	private int target_index = 0;
 	
 	protected Invector.CharacterController.vThirdPersonInput tpInput;
 	
@@ -153,21 +153,21 @@ public class SmoothPlayerMovement_FN : MonoBehaviour {
 	{
 
 		
-		i++;
+		target_index++;
 		// Past the last waypoint the waypoints after the holder are reversed and the walk goes back.
 		// With [P, A, B] at B, it becomes [P, B, A] and the target is A.
-		if (i >= pos_to_move.Length) {
-			i = 2;
+		if (target_index >= pos_to_move.Length) {
+			target_index = 2;
 
-			for (int main = 1; main < (pos_to_move.Length + 1) / 2; main++) {
+			for (int swap_index = 1; swap_index < (pos_to_move.Length + 1) / 2; swap_index++) {
 				
-				Transform temp_pos = pos_to_move [main];
-				pos_to_move [main] = pos_to_move [pos_to_move.Length - main];
-				pos_to_move [pos_to_move.Length - main] = temp_pos;
+				Transform temp_pos = pos_to_move [swap_index];
+				pos_to_move [swap_index] = pos_to_move [pos_to_move.Length - swap_index];
+				pos_to_move [pos_to_move.Length - swap_index] = temp_pos;
 				
 			}
 		}
-		target_transform = pos_to_move [i];
+		target_transform = pos_to_move [target_index];
 		stop_for_seconds = false;
 
 	}

@@ -14,9 +14,8 @@ public class bar_fill : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		
-		string one = weapon_number.ToString ();
 		// Key format is "weapon_<n>_<inventory_name>", e.g. weapon 2 zoom gives "weapon_2_zoom".
-		weapon_name = "weapon_" + one + "_" + inventory_name;
+		weapon_name = "weapon_" + weapon_number.ToString () + "_" + inventory_name;
 		set_player_prefs ();
 		
 	}
@@ -40,13 +39,13 @@ public class bar_fill : MonoBehaviour {
 
 	public void fill_bar()
 	{
-		int current_weapon_index = PlayerPrefs.GetInt (weapon_name);
+		int current_level = PlayerPrefs.GetInt (weapon_name);
 		// Each level fills a fifth of the bar, so level 3 shows 0.6 and level 5 a full bar.
-		bar_image.fillAmount = current_weapon_index * 0.2f ;
+		bar_image.fillAmount = current_level * 0.2f ;
 		
-		if (current_weapon_index < final_value) 
+		if (current_level < final_value) 
 		{
-			current_weapon_index ++;
+			current_level ++;
 		}
 	}
 }

@@ -85,7 +85,7 @@ public class enemy_spawner : MonoBehaviour {
 		start_positions_script = GameObject.FindGameObjectWithTag ("env").GetComponent<array_start_pos> ();
 		max_start_pos = start_positions_script.array_enemy_pos.Length;
 		// Unlike the checks in Awake, this index is not bounds checked.
-		max_waves = (int)number_of_waves [level_no];
+		max_waves = number_of_waves [level_no];
 		current_wave = 0;
 
 		start_pos_script = GameObject.FindGameObjectWithTag ("humvee_spawn_pos").GetComponent<class_of_trans> ();
@@ -99,14 +99,14 @@ public class enemy_spawner : MonoBehaviour {
 		ran_heli_start_pos = UnityEngine.Random.Range (0, max_heli_start_pos);
 
 		if (level_no < max_number_of_waves.Length  && level_no > 0) {
-			max_of_wave = (int)max_number_of_waves [level_no];
+			max_of_wave = max_number_of_waves [level_no];
 		} else {
 			// When the array has no entry for the level, a random value from 10 to 14 is used,
 			// because Range excludes its upper bound for ints.
 			max_of_wave = UnityEngine.Random.Range(10,15);
 			Debug.Log ("maximum number of waves is not defined in aray");
 		}
-		number_to_generate = (int)number_of_waves [level_no];
+		number_to_generate = number_of_waves [level_no];
 		env_script = GameObject.FindGameObjectWithTag ("env").GetComponent<array_start_pos> ();
 		enemy_tag = "enemy_soldier";
 	}
@@ -119,10 +119,10 @@ public class enemy_spawner : MonoBehaviour {
 			// afterwards.
 			if (counter >= 5) {
 				GameObject[] enemy_soldiers = GameObject.FindGameObjectsWithTag (enemy_tag);
-				GameObject[] enemy_soldiers_dead = GameObject.FindGameObjectsWithTag ("Enemy");
+				GameObject[] other_enemies = GameObject.FindGameObjectsWithTag ("Enemy");
 				// A new wave starts only when both the living-soldier and the "Enemy" tag counts
 				// are at or below min_enemies, which is never assigned and so stays 0.
-				if (enemy_soldiers.Length <= min_enemies && enemy_soldiers_dead.Length <= min_enemies) {
+				if (enemy_soldiers.Length <= min_enemies && other_enemies.Length <= min_enemies) {
 					wave_active = true;
 					start_rand = UnityEngine.Random.Range (0, max_start_pos);
 					start_rand = 0;
@@ -146,11 +146,11 @@ public class enemy_spawner : MonoBehaviour {
 				can_gen_enemies = false;
 				current_wave++;
 
-				if (heli_generated < (int)number_of_helis [level_no]) {
+				if (heli_generated < number_of_helis [level_no]) {
 					make_heli ();
 					heli_generated++;
 				}
-				if (humvee_generated < (int)number_of_humvees [level_no]) {
+				if (humvee_generated < number_of_humvees [level_no]) {
 					make_humvee ();
 					humvee_generated++;
 				}
@@ -158,12 +158,12 @@ public class enemy_spawner : MonoBehaviour {
 				// On the last wave, every remaining armoured car and helicopter is spawned at
 				// once.
 				if (current_wave >= max_waves) {
-					while(humvee_generated < (int)number_of_humvees [level_no]){
+					while(humvee_generated < number_of_humvees [level_no]){
 						make_humvee ();
 						humvee_generated++;
 					}
 
-					while(heli_generated < (int)number_of_helis [level_no]){
+					while(heli_generated < number_of_helis [level_no]){
 						make_heli ();
 						heli_generated++;
 					}
@@ -208,14 +208,14 @@ public class enemy_spawner : MonoBehaviour {
 	public void invoke_humvees(){
 		 humvee_rand_pos = UnityEngine.Random.Range (0,max_humvee_start_pos);
 		if (number_of_humvees [level_no] > 0) {
-			for (int i=1; i <= (int)number_of_humvees [level_no]; i++) {
+			for (int i=1; i <= number_of_humvees [level_no]; i++) {
 				Invoke ("make_humvee", i * 10);
 			}
 		}
 	}
 	public void invoke_heli(){
 		// Spawns the level's helicopters 12 seconds apart.
-		for (int i=1; i <= (int)number_of_helis[level_no]; i++) {
+		for (int i=1; i <= number_of_helis[level_no]; i++) {
 			Invoke ("make_heli", i * 12);
 		}
 	}

@@ -41,8 +41,7 @@ public class inventory : MonoBehaviour
 		void Awake ()
 		{
 		
-				string one = weapon_number.ToString ();
-				weapon_name = "weapon_" + one + "_" + inventory_name;
+				weapon_name = "weapon_" + weapon_number.ToString () + "_" + inventory_name;
 		}
 		
 		void OnEnable ()
@@ -61,16 +60,16 @@ public class inventory : MonoBehaviour
 	
 		public void fill_bar () //fill the bars in the weapon panel
 		{
-				int number = PlayerPrefs.GetInt (weapon_name);
+				int level = PlayerPrefs.GetInt (weapon_name);
 				// Same fifth-per-level scale as bar_fill, so level 2 fills 0.4.
-				bar_image.fillAmount = number * 0.2f;
-				bar_image2.fillAmount = number * 0.2f;
+				bar_image.fillAmount = level * 0.2f;
+				bar_image2.fillAmount = level * 0.2f;
 				// Below the cap the price shown is for the next level, e.g. level 1 shows
 				// upgrade_prices[2]; upgrade_prices must be indexable up to final_value.
-				if (number < final_value) {
+				if (level < final_value) {
 					
-						number++;
-						upgrade_price_text.text = upgrade_prices [number].ToString ();
+						level++;
+						upgrade_price_text.text = upgrade_prices [level].ToString ();
 				} else { 
 					
 						is_upgraded = true;
@@ -82,24 +81,24 @@ public class inventory : MonoBehaviour
 				
 				}
 				// upgrade_pressed stores this value as the new level.
-				next_invent_no = number;
+				next_invent_no = level;
 		}
 	
 		public void activate_blips ()
 		{
 				
-				int current_weapon_index = PlayerPrefs.GetInt (weapon_name);
+				int current_level = PlayerPrefs.GetInt (weapon_name);
 				// Kept for the *_pressed and back_from_all handlers, which animate blips relative
 				// to this index.
 				current_item = PlayerPrefs.GetInt (weapon_name);
 				if (blips != null)
 				{
 						for (int i = 1; i < blips.Length; i++) {
-				if (i <= current_weapon_index) {
-										if (i == current_weapon_index) {
+				if (i <= current_level) {
+										if (i == current_level) {
 												blips [i].SetActive (true);
 										} else {
-												blips [current_weapon_index-i].SetActive (false);
+												blips [current_level-i].SetActive (false);
 										}
 								} else {
 										blips [i].SetActive (false);
@@ -248,9 +247,9 @@ public class inventory : MonoBehaviour
 				int coins = PlayerPrefs.GetInt ("total_coins", 0);
 				upgrade_btn.SetActive (false);
 				// Throws a FormatException if the price text is not a number.
-				int string_to_int = int.Parse (upgrade_price_text.text);
+				int price = int.Parse (upgrade_price_text.text);
 				
-				if (coins >= string_to_int) {
+				if (coins >= price) {
 						upgrade = true;
 						// The level is saved before the refresh calls so activate_blips and
 						// fill_bar read the new value.
@@ -259,10 +258,8 @@ public class inventory : MonoBehaviour
 						fill_bar ();
 						// Coins are only spent when the balance covers the price; shortfall shows
 						// the warning instead.
-						coins -= string_to_int;
+						coins -= price;
 						PlayerPrefs.SetInt ("total_coins", coins);
-
-						GameObject temp = (GameObject)transform.root.gameObject;
 
 						sel_obj.show_total_coins ();
 				} else if (not_enough_coinobj != null) {

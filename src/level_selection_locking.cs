@@ -11,26 +11,26 @@ public class level_selection_locking : MonoBehaviour {
 
 		mission_selected = main_menu_1.mission_no;
 
-		int value;
+		int open_levels;
 
 		// levels_unlocked counts across all missions; integer division gives the mission reached.
 		// With 20 per mission and 25 unlocked, mission 1 shows 5 open levels.
 		if(levels_unlocked/mission_sel_locking.levels_in_mission == mission_selected)
 		{
-			value = levels_unlocked%mission_sel_locking.levels_in_mission;
+			open_levels = levels_unlocked%mission_sel_locking.levels_in_mission;
 		}
 		else if(levels_unlocked/mission_sel_locking.levels_in_mission < mission_selected)
 		{
 			// Missions past the one reached show no unlocked levels.
-			value = 0;
+			open_levels = 0;
 		}
 		else{
-			value = levels_unlocked;
+			open_levels = levels_unlocked;
 		}
 		// Indexes run 1..levels_in_mission, so both arrays need levels_in_mission + 1 entries.
 		for(int i = 1; i<= mission_sel_locking.levels_in_mission; i++)
 		{
-			if(i<=value)
+			if(i<=open_levels)
 			{
 			unlocked_levels[i].SetActive(true);
 				unlocked_levels[i].GetComponent<Animator>().SetBool("unlocked",true);
@@ -39,7 +39,7 @@ public class level_selection_locking : MonoBehaviour {
 				unlocked_levels[i].SetActive(false);
 
 
-			if(i>value)
+			if(i>open_levels)
 			{
 				locked_levels[i].SetActive(true);
 			}

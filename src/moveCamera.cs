@@ -27,30 +27,29 @@ public class moveCamera : MonoBehaviour {
 			// Lerp with a fixed fraction eases in and never exactly reaches the target; start_move
 			// stays true, so it keeps moving.
 			transform.position = Vector3.Lerp (transform.position, target.position,speed * Time.deltaTime);
-			float distance =  Vector3.Distance(transform.position, target.transform.position);
 		}
 		
 	}
-	public void new_target_is(int temp_num)
+	public void new_target_is(int position_index)
 	{
-		target = zooming_position[temp_num];
+		target = zooming_position[position_index];
 		start_move = true;
 		// Each upgrade slot stops touch rotation so the gun eases back to its default pose, then
 		// asks that category to preview by name.
-		if(temp_num==1)
+		if(position_index==1)
 		{
 				rotatingGameobjectClass.isrotating = false;	
 				GameObject.Find("zoom").SendMessage("zoom_pressed");
 
 		}
-		else if(temp_num==2)
+		else if(position_index==2)
 		{
 			rotatingGameobjectClass.isrotating = false;	
 
 
 				GameObject.Find("stabilizer").SendMessage("stab_pressed");
 		}
-		else if(temp_num==3)
+		else if(position_index==3)
 		{
 			rotatingGameobjectClass.isrotating = false;	
 

@@ -103,8 +103,8 @@ public class store_item_controller : MonoBehaviour {
 			}
 
 			// The jet spawns 10 units along -x and 2 below the player, facing them.
-			GameObject obj1 = (GameObject)Instantiate (jet, new Vector3 (player_position.x - 10, player_position.y - 2, player_position.z), Quaternion.identity);
-			obj1.transform.LookAt (player_position);
+			GameObject spawned_jet = (GameObject)Instantiate (jet, new Vector3 (player_position.x - 10, player_position.y - 2, player_position.z), Quaternion.identity);
+			spawned_jet.transform.LookAt (player_position);
 			consume_air_strike ();
 
 
@@ -129,8 +129,8 @@ public class store_item_controller : MonoBehaviour {
 		}
 		
 		
-			GameObject obj1 = (GameObject)Instantiate (jet, new Vector3 (player_position.x - 10, player_position.y - 2, player_position.z), Quaternion.identity);
-			obj1.transform.LookAt (player_position);
+			GameObject spawned_jet = (GameObject)Instantiate (jet, new Vector3 (player_position.x - 10, player_position.y - 2, player_position.z), Quaternion.identity);
+			spawned_jet.transform.LookAt (player_position);
 	}
 
 

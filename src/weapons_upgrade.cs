@@ -30,16 +30,16 @@ public class weapons_upgrade : MonoBehaviour{
 		sparks_particles.SetActive (true);
 	}
 	
-	public void activate_weapon(int num)
+	public void activate_weapon(int weapon_no)
 	{
 		for (int i=0; i<guns.Length; i++) {
 			// An index past the end is replaced by weapon 1, logged, and stored as current.
-			if (i == num) {
-				if (num < guns.Length) {
-					guns [num].SetActive (true);
+			if (i == weapon_no) {
+				if (weapon_no < guns.Length) {
+					guns [weapon_no].SetActive (true);
 				} else {
-					num = 1;
-					guns [num].SetActive (true);
+					weapon_no = 1;
+					guns [weapon_no].SetActive (true);
 					Debug.Log("guns number is wrongly selected");
 				}
 				
@@ -47,9 +47,9 @@ public class weapons_upgrade : MonoBehaviour{
 				guns [i].SetActive (false);
 			}
 		}
-		current_weapon = num;
+		current_weapon = weapon_no;
 				
-				((moveCamera)UI_camera.GetComponent<moveCamera> ()).enabled = true;
+				UI_camera.GetComponent<moveCamera> ().enabled = true;
 	}
 		public void show_total_coins()
 			{
